@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class HeartAnim : MonoBehaviour 
+{
+	/// <summary>
+	/// Animation event: only the renderer is hidden, and the object stays active.
+	/// </summary>
+	public void HeartAnimFinish()
+	{
+		MeshRenderer coffee = (MeshRenderer) gameObject.GetComponent(typeof(MeshRenderer));
+		if( null == coffee)
+		{
+			return ;
+		}
+		coffee.enabled = false;
+	}
+}
