@@ -246,11 +246,14 @@ public class Common
     }
 
     /// <summary>
-    /// Only these services open a minigame. All others, including WashFace and ColorFace, return
-    /// Game_NONE.
+    /// Only these services open a minigame. All others, including WashFace, return Game_NONE.
     /// </summary>
     public static GameType ServiceToGameType(ServiceType stype)
     {
+        if (stype == ServiceType.Service_ColorFace)
+        {
+            return GameType.Game_SkinColor;
+        }
         if (stype == ServiceType.Service_ColorEye)
         {
             return GameType.Game_ModifyEye;

@@ -388,7 +388,7 @@ public class Customer : MonoBehaviour
       
     ServiceType type = GetServiceType();
     // With no current service there is no target to refresh.
-    if(ServiceType.NONE_SERVICE == type) return;
+    if(ServiceType.Service_NONE == type) return;
 
     m_FigureManager.SetTargetContent(type,m_FigureManager.m_bTargetShowEquip);
 

@@ -204,7 +204,7 @@ public class ToyManager  {
 		{
 			cus.m_HeartsManager.SetSpeedRatioDelta(info.m_EffectValue);
 		}
-		else if ( info.m_ToyEffect == ToyEffect.Effect_MoreHeart )
+		else if ( info.m_ToyEffect == ToyEffect.Effect_AddHeart )
 		{
 			int num = (int)info.m_EffectValue;
 			for ( int i = 0; i < num; ++ i )

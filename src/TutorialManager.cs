@@ -264,7 +264,7 @@ public class TutorialManager
 			moveTask.m_EndAnim = "Say_hello";
 			// If no path is found the role does not move and the tip object is not hidden, but
 			// m_State is already Start, so the timer still runs.
-			bool path = TestPath_new.GetSingleton().GetPath(Common.STARTPOS, moveTask.m_EndPos, out moveTask.m_pointArray);
+			bool path = TestPath_new.GetSingleton().GetPath(Common.STARTPOS, moveTask.m_EndPos, ref moveTask.m_pointArray);
 			if (!path)
 			{
 				return;
@@ -349,7 +349,7 @@ public class TutorialManager
 	public void TutorialExpression(ExpressionType type)
 	{
 		// Only a smile finishes the mask steps; any other expression is ignored.
-		if (type != ExpressionType.Expression_Smile)
+		if (type != ExpressionType.Expression_Happy)
 		{
 			return;
 		}

@@ -1,0 +1,5 @@
+public enum ClickEquipState
+{
+	State_CanUse,
+	State_Used,
+}

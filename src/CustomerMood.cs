@@ -1,0 +1,5 @@
+public enum CustomerMood
+{
+	NORMAL = 0,
+	ANGRY,
+}

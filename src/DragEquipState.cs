@@ -1,0 +1,6 @@
+public enum DragEquipState
+{
+	State_CanUse,
+	State_Drag,
+	State_Use,
+}

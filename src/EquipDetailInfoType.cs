@@ -1,0 +1,5 @@
+public enum EquipDetailInfoType
+{
+	SINGLE,
+	LEVEL_DIFF,
+}

@@ -1,0 +1,5 @@
+public enum EquipGivenType
+{
+	GIVEN,
+	BUY,
+}

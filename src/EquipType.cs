@@ -1,0 +1,19 @@
+public enum EquipType
+{
+	Equip_NONE,
+	Equip_WaitChair,
+	Equip_WashFace,
+	Equip_SelectMask,
+	Equip_WashHair,
+	Equip_SelectCloth,
+	Equip_SelectJewel,
+	Equip_Cashier,
+	Equip_Magazine,
+	Equip_Coffee,
+	Equip_Disk1,
+	Equip_Disk2,
+	Equip_Disk3,
+	Equip_Disk4,
+	Equip_MoneyCat,
+	Equip_SellBar,
+}

@@ -1,0 +1,8 @@
+public enum PatientType
+{
+	VeryPatient,
+	Patient,
+	Normal,
+	ImPatient,
+	VeryImPatient,
+}

@@ -1,0 +1,5 @@
+public enum ServiceRandomType
+{
+	RANDOM_CASUAL,
+	RANDOM_ALL,
+}

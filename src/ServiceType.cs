@@ -1,0 +1,19 @@
+public enum ServiceType
+{
+	Service_NONE,
+	Service_Sit,
+	Service_SitBack,
+	Service_WashFace,
+	Service_ColorFace,
+	Service_ColorEye,
+	Service_SelectMask,
+	Service_WashHair,
+	Service_SelectHat,
+	Service_SelectCloth,
+	Service_Perfume,
+	Service_SelectJewels,
+	Service_PayMoney,
+	Service_Leave,
+	Service_BuyItem,
+	Service_UseCoffeeMachine,
+}

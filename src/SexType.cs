@@ -1,0 +1,5 @@
+public enum SexType
+{
+	Male,
+	Female,
+}

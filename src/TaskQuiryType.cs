@@ -1,0 +1,6 @@
+public enum TaskQuiryType
+{
+	Common_TASK,
+	Pay_TASK,
+	Coffee_TASK,
+}

@@ -1,0 +1,5 @@
+public enum TextureVersion
+{
+	TEX_FULL,
+	TEX_HALF,
+}

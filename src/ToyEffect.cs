@@ -1,0 +1,7 @@
+public enum ToyEffect
+{
+	Effect_NONE,
+	Effect_AddMoney,
+	Effect_SlowHeart,
+	Effect_AddHeart,
+}

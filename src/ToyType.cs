@@ -1,0 +1,6 @@
+public enum ToyType
+{
+	Type_Movie,
+	Type_Game,
+	Type_Comic,
+}
