@@ -44,8 +44,9 @@ public class GameHost
 		{
 			case "wait": Wait(F(a[1])); break;
 			case "press":
-				UIControlBase control = FindControl(a[1]);
-				if (control == null) m_Out.WriteLine("no control " + a[1]);
+				string name = line.Trim().Substring(5).Trim();
+				UIControlBase control = FindControl(name);
+				if (control == null) m_Out.WriteLine("no control " + name);
 				else { control.Press(); Frames(1); }
 				break;
 			case "type":

@@ -1,5 +1,4 @@
-// The start and menu scenes: Loading, LoaderScene, MainMenu, HowToPlay, StartStory, and the map
-// until it has its own builder.
+// The start and menu scenes: Loading, LoaderScene, MainMenu, HowToPlay and StartStory.
 using System.Linq;
 using UnityEngine;
 using static Build;
@@ -10,6 +9,7 @@ static partial class Scenes
 	{
 		Add<AndroidCamAspect>(Camera());
 		Add<GameRunningData>(Obj("GameRunningData"));
+		Add<DailyTime>(Obj("DailyTime"));
 		GameObject audio = Obj("AudioManager");
 		Add<DonotDestroyOnAwakeScript>(audio);
 		Add<AudioManager>(audio);
@@ -103,10 +103,5 @@ static partial class Scenes
 		Visual("Story", null);
 		Button(ui.gameObject, ui, "Invoke_LoadTutorialScene", "Continue");
 		Button(ui.gameObject, ui, "Invoke_LoadMainMenuScene", "Back");
-	}
-
-	static void MapMenu()
-	{
-		Camera();
 	}
 }

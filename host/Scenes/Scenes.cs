@@ -10,8 +10,6 @@ static partial class Scenes
 		Engine.RegisterScene("MainMenu", MainMenu);
 		Engine.RegisterScene("HowToPlay", HowToPlay);
 		Engine.RegisterScene("StartStory", StartStory);
-		Engine.RegisterScene("MapMenu", MapMenu);
-		Engine.RegisterScene("MapMenu_512", MapMenu);
 		RegisterGallery();
 		RegisterLevels();
 		RegisterMapAndShop();

@@ -7,12 +7,29 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 
-static class TimeServer
+public static class TimeServer
 {
 	public static string Answer(DateTime now)
 	{
 		return "[{\"Year\":\"" + now.ToString("yyyy") + "\",\"Month\":\"" + now.ToString("MM") + "\",\"Day\":\"" + now.ToString("dd")
 			+ "\",\"Hour\":\"" + now.ToString("HH") + "\",\"Min\":\"" + now.ToString("mm") + "\",\"Sec\":\"" + now.ToString("ss") + "\"}]";
+	}
+
+	/// <summary>Waits for one request and answers it; returns its request line.</summary>
+	public static string AnswerOne(TcpListener listener)
+	{
+		using (TcpClient client = listener.AcceptTcpClient())
+		using (NetworkStream stream = client.GetStream())
+		{
+			StreamReader reader = new StreamReader(stream, Encoding.ASCII);
+			string request = reader.ReadLine();
+			while (!string.IsNullOrEmpty(reader.ReadLine())) { }
+			byte[] body = Encoding.UTF8.GetBytes(Answer(DateTime.Now));
+			string head = "HTTP/1.1 200 OK\r\nContent-Type: application/json\r\nContent-Length: " + body.Length + "\r\nConnection: close\r\n\r\n";
+			stream.Write(Encoding.ASCII.GetBytes(head));
+			stream.Write(body);
+			return request;
+		}
 	}
 
 	static void Main(string[] args)
@@ -21,20 +38,6 @@ static class TimeServer
 		TcpListener listener = new TcpListener(IPAddress.Loopback, port);
 		listener.Start();
 		Console.WriteLine("time server on 127.0.0.1:" + port);
-		while (true)
-		{
-			using (TcpClient client = listener.AcceptTcpClient())
-			using (NetworkStream stream = client.GetStream())
-			{
-				StreamReader reader = new StreamReader(stream, Encoding.ASCII);
-				string request = reader.ReadLine();
-				while (!string.IsNullOrEmpty(reader.ReadLine())) { }
-				byte[] body = Encoding.UTF8.GetBytes(Answer(DateTime.Now));
-				string head = "HTTP/1.1 200 OK\r\nContent-Type: application/json\r\nContent-Length: " + body.Length + "\r\nConnection: close\r\n\r\n";
-				stream.Write(Encoding.ASCII.GetBytes(head));
-				stream.Write(body);
-				Console.WriteLine(request);
-			}
-		}
+		while (true) Console.WriteLine(AnswerOne(listener));
 	}
 }

@@ -172,13 +172,21 @@ namespace UnityEngine
 	/// <summary>A real HTTP GET. The proxy named by the WWW_PROXY environment variable is used when set, no other.</summary>
 	public sealed class WWW
 	{
-		static readonly HttpClient s_Client = Make();
+		static HttpClient s_Client;
+		static string s_Proxy;
 		readonly Task<string> m_Task;
 		public readonly string url;
 
-		static HttpClient Make()
+		/// <summary>WWW_PROXY is read on every request; the client is made again when it changes.</summary>
+		static HttpClient Client()
 		{
 			string proxy = Environment.GetEnvironmentVariable("WWW_PROXY");
+			if (s_Client == null || proxy != s_Proxy) { s_Proxy = proxy; s_Client = Make(proxy); }
+			return s_Client;
+		}
+
+		static HttpClient Make(string proxy)
+		{
 			HttpClientHandler handler = new HttpClientHandler { UseProxy = !string.IsNullOrEmpty(proxy) };
 			if (handler.UseProxy) handler.Proxy = new WebProxy(proxy);
 			return new HttpClient(handler) { Timeout = TimeSpan.FromSeconds(5) };
@@ -187,7 +195,7 @@ namespace UnityEngine
 		public WWW(string url)
 		{
 			this.url = url;
-			m_Task = s_Client.GetStringAsync(url);
+			m_Task = Client().GetStringAsync(url);
 			try { m_Task.Wait(); } catch (AggregateException) { }
 		}
 		public bool isDone { get { return m_Task.IsCompleted; } }

@@ -1,0 +1,273 @@
+// The salon day: Scene_<City>_1024 and its _512 twin, one builder for all. It holds the level's
+// managers, the owner, the HUD and its panels, the mini-games, the scene effects and the prefabs
+// the code instantiates (customers, helpers, equipment, body parts).
+using System.Linq;
+using UnityEngine;
+using static Build;
+
+static partial class Scenes
+{
+	static partial void RegisterLevels()
+	{
+		foreach (string city in Common.CityString)
+		{
+			Engine.RegisterScene("Scene_" + city + "_1024", Level);
+			Engine.RegisterScene("Scene_" + city + "_512", Level);
+		}
+	}
+
+	static Material[] Materials(string name, int count)
+	{
+		return Enumerable.Range(0, count).Select(i => new Material(name + i)).ToArray();
+	}
+
+	/// <summary>A prefab object with the game's Sprite; hidden ones start with their renderer off.</summary>
+	static GameObject SpritePrefab(string name, GameObject parent = null, bool shown = true)
+	{
+		GameObject go = Obj(name, parent);
+		go.AddComponent<MeshRenderer>().sharedMaterial = new Material(name);
+		go.renderer.enabled = shown;
+		go.AddComponent<Sprite>();
+		return go;
+	}
+
+	static void LevelPrefabs()
+	{
+		Prefabs p = Add<Prefabs>(Obj("Prefabs"));
+		p.m_Customer = Prefab(() =>
+		{
+			GameObject cus = SpritePrefab("Customer");
+			cus.AddComponent<Customer>();
+			foreach (string child in new[] { HeartsManager.SpriteName, "Target", "AngryFace", "DragToEquipTip", "Read_Book", "Bag" })
+				SpritePrefab(child, cus);
+			SpritePrefab("HeartAnim", cus, false).AddComponent<HeartAnim>();
+			return cus;
+		});
+		p.m_Assistant = Prefab(() =>
+		{
+			GameObject helper = SpritePrefab("Assistant");
+			Assistant a = helper.AddComponent<Assistant>();
+			a.m_ActionObject = SpritePrefab("AssistantAction", helper, false);
+			a.m_ActionObject.AddComponent<ActionController>().MainRole = helper;
+			a.m_LevelObject = SpritePrefab("AssistantLevel", helper);
+			return helper;
+		});
+		p.m_Equip = Prefab(() => SpritePrefab("Equip"));
+		p.m_EquipShineStar = Prefab(() => SpritePrefab("ShineStar"));
+		p.m_HeartObj = Prefab(() => SpritePrefab("TaskLabel"));
+		p.m_BodyPart = Prefab(() => SpritePrefab("BodyPart"));
+		p.m_BodyHair = Prefab(() => SpritePrefab("BodyHair"));
+		p.m_BodyMale = Prefab(() => SpritePrefab("Body"));
+		p.m_EmptyObj = Prefab(() => Obj("Figure"));
+		p.HairNew = Materials("HairNew", 2);
+		p.HairOri = Materials("HairOri", 2);
+		p.BodyOri = Materials("BodyOri", 2);
+		p.BodyNew = Materials("BodyNew", 2);
+		p.Effect = Materials("Effect", 2);
+	}
+
+	static void Level()
+	{
+		LevelPrefabs();
+		Add<AndroidCamAspect>(Camera());
+		GameObject musicObj = Obj("MusicController");
+		musicObj.tag = "MusicController";
+		Music(musicObj, "LevelMusic");
+		MusicController music = Add<MusicController>(musicObj);
+		music.m_audioSource = Enumerable.Range(1, 4).Select(i => Music(Obj("RecordTune" + i, music.gameObject), "RecordTune" + i)).ToArray();
+
+		Add<LevelManager>(Obj("LevelManager"));
+		GameUIController ui = LevelUI();
+		Add<InputManager>(Obj("InputManager"), i => i.UIobj = ui.gameObject);
+		RoleMove role = Add<RoleMove>(Sprite("MainRole", null).gameObject);
+		role.m_ActionObject = Sprite("MainRoleAction", role.gameObject).gameObject;
+		role.m_ActionObject.renderer.enabled = false;
+		Add<ActionController>(role.m_ActionObject, a => a.MainRole = role.gameObject);
+
+		SceneEffectRender effects = Add<SceneEffectRender>(Obj("SceneEffectRender"));
+		effects.m_CoffeeMachine = Sprite("CoffeeMachine", null, 880, 470).gameObject;
+		effects.m_CoffeeMachine.renderer.enabled = false;
+		Add<CoffeeMachine>(effects.m_CoffeeMachine);
+		effects.m_TimeClock = Sprite("TimeClock", null, 60, 60).gameObject;
+		Add<ClockTime>(effects.m_TimeClock);
+		effects.m_ToyBuy = Sprite("ToyBuy", null).gameObject;
+		effects.m_ToyBuy.renderer.enabled = false;
+		effects.m_MoneyAnim = Sprite("MoneyAnim", null, 743, 460).gameObject;
+		effects.m_MoneyAnim.renderer.enabled = false;
+		Add<MoneyAnim>(effects.m_MoneyAnim);
+		effects.m_ClosedMark = Visual("ClosedMark", null, 480, 100);
+		effects.m_ClosedMark.active = false;
+		effects.m_FreezeClock = Visual("FreezeClock", null, 60, 60);
+		effects.m_FreezeClock.active = false;
+
+		Add<EquipUseEffect>(Obj("EquipUseEffect"));
+		GameObject gramophone = Sprite("Gramophone", null, 580, 600).gameObject;
+		gramophone.renderer.enabled = false;
+		gramophone.tag = "GramophoneEffect";
+		Add<GramophoneEffect>(gramophone);
+		Add<ToyNum>(Sprite("ToyNum", null, 140, 440).gameObject);
+		Obj("CustomerAttachDisplay");
+	}
+
+	/// <summary>Heart effects of the mini-games: each plays its sprite and a short animation, then hides.</summary>
+	static GameObject[] HeartEffects(string name, int count)
+	{
+		return Enumerable.Range(0, count).Select(i =>
+		{
+			GameObject go = Sprite(name + i, null, 480 + 30 * i, 200).gameObject;
+			go.renderer.enabled = false;
+			Add<HeartEffectCallback>(go);
+			Add<Animation>(go).AddClip(new AnimationClip(name + "Rise", 0.5f, null));
+			return go;
+		}).ToArray();
+	}
+
+	static GameUIController LevelUI()
+	{
+		GameObject root = Obj("GameUIController");
+		root.tag = "UIController";
+		GameUIController ui = Add<GameUIController>(root);
+		Add<AddHeartsEffectController>(Obj("AddHeartsEffectController"), c => c.AddHeartsEffects = HeartEffects("AddHeart", 3));
+		Add<SubHeartsEffectController>(Obj("SubHeartsEffectController"), c => c.SubHeartsEffects = HeartEffects("SubHeart", 3));
+
+		GameObject hud = Obj("HUD", root);
+		Add<UIShakeController>(hud);
+		ui.m_strTotalMoney = Text("TotalMoney", hud, "0");
+		ui.m_strTargetMoney = Text("TargetMoney", hud);
+		ui.m_strLeftTime = Text("LeftTime", hud);
+		ui.m_ClickNumberArray = Enumerable.Range(1, 4).Select(i => Text("Disk" + i + "Num", hud).gameObject).ToArray();
+		ui.m_ToyLevelUpTip = Visual("ToyLevelUpTip", hud);
+		ui.m_ToyLevelUpTip.renderer.enabled = false;
+		ui.m_Expression = Sprite("Expression", hud, 700, 200).gameObject;
+		ui.m_Expression.active = false;
+
+		GameObject panels = Obj("UIPanelManager", root);
+		UIPanelManager manager = Add<UIPanelManager>(panels, m => m.initialPanel = "GamePanel");
+		ui.UIPanelManagerObj = panels;
+		Panel("GamePanel", panels);
+		ChangePanel(hud, manager, "PausePanel", ui, "Invoke_Pause").Text = "Pause";
+		Button(hud, ui, "Invoke_LoadHowToPlayScene", "How to play");
+
+		GameObject pause = Panel("PausePanel", panels);
+		ChangePanel(pause, manager, "GamePanel", ui, "Invoke_Continue").Text = "Continue";
+		Button(pause, ui, "Invoke_ReplayLevel", "Replay");
+		Button(pause, ui, "Invoke_LoadMapMenuScene", "Map");
+		Button(pause, ui, "Invoke_LoadMainMenuScene", "Menu");
+
+		GameObject finish = Panel("FinishPanel", panels);
+		ui.m_strStandardMoney = Text("StandardMoney", finish);
+		ui.m_strTipMoney = Text("TipMoney", finish);
+		ui.m_strToyMoney = Text("ToyMoney", finish);
+		ui.m_strFinishTotalMoney = Text("FinishTotalMoney", finish, "0");
+		ui.m_RunAwayCustomerNum = Text("RunAwayCustomerNum", finish);
+		ui.m_ServeredCustomerNum = Text("ServeredCustomerNum", finish);
+		ui.m_SophiaHappyPic = Visual("SophiaHappy", finish);
+		ui.m_SophiaCryPic = Visual("SophiaCry", finish);
+		ui.m_Eva_Loss = Visual("Eva_Loss", finish);
+		ui.m_Eva_Normal = Visual("Eva_Normal", finish);
+		ui.m_Eva_Expert = Visual("Eva_Expert", finish);
+		ui.m_Eva_Perfact = Visual("Eva_Perfect", finish);
+		ui.m_Face_Lose = Visual("Face_Lose", finish);
+		ui.m_Face_Normal = Visual("Face_Normal", finish);
+		ui.m_Face_Expert = Visual("Face_Expert", finish);
+		ui.m_Face_Perfact = Visual("Face_Perfect", finish);
+		Button(finish, ui, "Invoke_FinishGame", "Continue");
+		Button(finish, ui, "Invoke_ReplayLevel", "Replay");
+		Button(finish, ui, "Invoke_LoadMapMenuScene", "Map");
+		Button(finish, ui, "Invoke_LoadMainMenuScene", "Menu");
+
+		GameObject skin = Panel("ChooseSkinPanel", panels);
+		ui.m_ChooseSkinButtons = ChoiceButtons(skin, ui, "Invoke_ChooseType");
+		ui.m_ChooseSkinFinish = Visual("ChooseSkinFinish", skin);
+		Button(skin, ui, "Invoke_FinishMiniGame", "Finish");
+		GameObject eye = Panel("ChooseEyePanel", panels);
+		ui.m_ChooseEyeButtons = ChoiceButtons(eye, ui, "Invoke_ChooseEye");
+		ui.m_ChooseEyeFinish = Visual("ChooseEyeFinish", eye);
+		Button(eye, ui, "Invoke_FinishMiniGame", "Finish");
+		GameObject change = Panel("ChangeGamePanel", panels);
+		Button(change, ui, "Invoke_LeftArray", "<");
+		Button(change, ui, "Invoke_RightArray", ">");
+		ui.m_ChangeGameFinish = Visual("ChangeGameFinish", change);
+		Button(change, ui, "Invoke_FinishMiniGame", "Finish");
+		GameObject pick = Panel("PickGamePanel", panels);
+		ui.m_PickGameFinish = Visual("PickGameFinish", pick);
+		Button(pick, ui, "Invoke_FinishMiniGame", "Finish");
+
+		MiniGames(ui, skin, eye, change, pick);
+		return ui;
+	}
+
+	/// <summary>Five buttons, each with its appear clip and its own (default) select clip.</summary>
+	static GameObject[] ChoiceButtons(GameObject panel, GameUIController ui, string method)
+	{
+		return Enumerable.Range(1, 5).Select(i =>
+		{
+			UIButton b = Button(panel, ui, method + i);
+			Animation anim = Add<Animation>(b.gameObject);
+			anim.AddClip(new AnimationClip("Button" + i + "SelectAnim", 0.3f, null));
+			anim.AddClip(new AnimationClip("Button" + i + "AppearAnim", 0.3f, null));
+			return b.gameObject;
+		}).ToArray();
+	}
+
+	static GameObject Part(string name, GameObject game) { return Sprite(name, game).gameObject; }
+
+	static void MiniGames(GameUIController ui, GameObject skin, GameObject eye, GameObject change, GameObject pick)
+	{
+		GameManager gm = Add<GameManager>(Obj("GameManager"));
+		gm.m_UIPanelChooseSkin = skin;
+		gm.m_UIPanelChooseEye = eye;
+		gm.m_UIPanelChange = change;
+		gm.m_UIPanelPick = pick;
+		gm.m_Expression = ui.m_Expression;
+		GameObject root = gm.gameObject;
+
+		ChangeMask mask = Add<ChangeMask>(Obj("ChangeMask", root));
+		mask.m_HeadObj = Part("MaskGameHead", mask.gameObject);
+		mask.m_HairObj = Part("MaskGameHair", mask.gameObject);
+		mask.m_MaskObj = Part("MaskGameMask", mask.gameObject);
+		mask.m_NeckObj = Part("MaskGameNeck", mask.gameObject);
+		gm.m_ChangeMask = mask.gameObject;
+
+		ChangeHair hair = Add<ChangeHair>(Obj("ChangeHair", root));
+		hair.m_HeadObj = Part("HairGameHead", hair.gameObject);
+		hair.m_HairObj = Part("HairGameHair", hair.gameObject);
+		hair.m_MaskObj = Part("HairGameMask", hair.gameObject);
+		hair.m_NeckObj = Part("HairGameNeck", hair.gameObject);
+		gm.m_ChangeHair = hair.gameObject;
+
+		ChangeCloth cloth = Add<ChangeCloth>(Obj("ChangeCloth", root));
+		cloth.m_HeadObj = Part("ClothGameHead", cloth.gameObject);
+		cloth.m_HairObj = Part("ClothGameHair", cloth.gameObject);
+		cloth.m_MaskObj = Part("ClothGameMask", cloth.gameObject);
+		cloth.m_BodyObj = Part("ClothGameBody", cloth.gameObject);
+		gm.m_ChangeCloth = cloth.gameObject;
+
+		ChangeJewel jewel = Add<ChangeJewel>(Obj("ChangeJewel", root));
+		jewel.m_HeadObj = Part("JewelGameHead", jewel.gameObject);
+		jewel.m_HairObj = Part("JewelGameHair", jewel.gameObject);
+		jewel.m_MaskObj = Part("JewelGameMask", jewel.gameObject);
+		jewel.m_BoyHand = Part("BoyHand", jewel.gameObject);
+		jewel.m_GirlHand = Part("GirlHand", jewel.gameObject);
+		jewel.JewelArray = Enumerable.Range(0, 3).Select(i => Part("Jewel" + i, jewel.gameObject)).ToArray();
+		gm.m_ChangeJewel = jewel.gameObject;
+
+		Texture2D head = new Texture2D(1024, 1024) { name = "HeadTexture" };
+		ChangeEye eyes = Add<ChangeEye>(Obj("ChangeEye", root));
+		eyes.m_Texture = head;
+		eyes.m_HeadObj = Part("EyeGameHead", eyes.gameObject);
+		eyes.m_HairObj = Part("EyeGameHair", eyes.gameObject);
+		eyes.m_NeckObj = Part("EyeGameNeck", eyes.gameObject);
+		gm.m_ModifyEye = eyes.gameObject;
+
+		ChangeFace face = Add<ChangeFace>(Obj("ChangeFace", root));
+		face.m_Texture = head;
+		face.m_HeadObj = Part("FaceGameHead", face.gameObject);
+		face.m_HairObj = Part("FaceGameHair", face.gameObject);
+		face.m_NeckObj = Part("FaceGameNeck", face.gameObject);
+		gm.m_ModifyPic = face.gameObject;
+
+		foreach (GameObject game in new[] { gm.m_ChangeMask, gm.m_ChangeHair, gm.m_ChangeCloth, gm.m_ChangeJewel, gm.m_ModifyEye, gm.m_ModifyPic })
+			game.SetActiveRecursively(false);
+	}
+}
