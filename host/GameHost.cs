@@ -134,7 +134,7 @@ public class GameHost
 
 	public static string Describe(GameObject go)
 	{
-		if (!go || !go.active) return null;
+		if (!go || !go.active || UIPanel.Hidden(go)) return null;
 		Renderer r = go.renderer;
 		MonoBehaviour ez = (MonoBehaviour)go.GetComponent<UIControlBase>() ?? go.GetComponent<SpriteText>();
 		bool shown = r != null && r.enabled;

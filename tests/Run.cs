@@ -19,14 +19,16 @@ class Run
 	}
 
 	/// <summary>A run that starts with these PlayerPrefs, as a prefs file written by hand holds them.</summary>
-	public static Run With(string scene, params (string key, object value)[] prefs)
+	public static Run With(string scene, params (string key, object value)[] prefs) { return WithSeed(1, scene, prefs); }
+
+	public static Run WithSeed(int seed, string scene, params (string key, object value)[] prefs)
 	{
 		string file = Path.GetTempFileName();
 		using (StreamWriter w = new StreamWriter(file))
 			foreach ((string key, object value) in prefs)
 				w.WriteLine(key + "\t" + (value is int ? "int" : "string") + "\t" + value);
 		StringWriter output = new StringWriter();
-		return new Run(output, new GameHost(output, scene, file, 1));
+		return new Run(output, new GameHost(output, scene, file, seed));
 	}
 	Run(StringWriter output, GameHost host) { m_Out = output; Host = host; }
 

@@ -79,7 +79,8 @@ static partial class Scenes
 		Add<LevelManager>(Obj("LevelManager"));
 		GameUIController ui = LevelUI();
 		Add<InputManager>(Obj("InputManager"), i => i.UIobj = ui.gameObject);
-		RoleMove role = Add<RoleMove>(Sprite("MainRole", null).gameObject);
+		// Nothing in the code sets m_state: the scene's value lets the owner walk.
+		RoleMove role = Add<RoleMove>(Sprite("MainRole", null).gameObject, r => r.m_state = RoleMove.RoleState.MOVE);
 		role.m_ActionObject = Sprite("MainRoleAction", role.gameObject).gameObject;
 		role.m_ActionObject.renderer.enabled = false;
 		Add<ActionController>(role.m_ActionObject, a => a.MainRole = role.gameObject);
@@ -107,6 +108,7 @@ static partial class Scenes
 		Add<GramophoneEffect>(gramophone);
 		Add<ToyNum>(Sprite("ToyNum", null, 140, 440).gameObject);
 		Obj("CustomerAttachDisplay");
+		Add<LevelLabels>(Obj("LevelLabels"));
 	}
 
 	/// <summary>Heart effects of the mini-games: each plays its sprite and a short animation, then hides.</summary>
@@ -179,19 +181,19 @@ static partial class Scenes
 		GameObject skin = Panel("ChooseSkinPanel", panels);
 		ui.m_ChooseSkinButtons = ChoiceButtons(skin, ui, "Invoke_ChooseType");
 		ui.m_ChooseSkinFinish = Visual("ChooseSkinFinish", skin);
-		Button(skin, ui, "Invoke_FinishMiniGame", "Finish");
+		ChangePanel(skin, manager, "GamePanel", ui, "Invoke_FinishMiniGame").Text = "Finish";
 		GameObject eye = Panel("ChooseEyePanel", panels);
 		ui.m_ChooseEyeButtons = ChoiceButtons(eye, ui, "Invoke_ChooseEye");
 		ui.m_ChooseEyeFinish = Visual("ChooseEyeFinish", eye);
-		Button(eye, ui, "Invoke_FinishMiniGame", "Finish");
+		ChangePanel(eye, manager, "GamePanel", ui, "Invoke_FinishMiniGame").Text = "Finish";
 		GameObject change = Panel("ChangeGamePanel", panels);
 		Button(change, ui, "Invoke_LeftArray", "<");
 		Button(change, ui, "Invoke_RightArray", ">");
 		ui.m_ChangeGameFinish = Visual("ChangeGameFinish", change);
-		Button(change, ui, "Invoke_FinishMiniGame", "Finish");
+		ChangePanel(change, manager, "GamePanel", ui, "Invoke_FinishMiniGame").Text = "Finish";
 		GameObject pick = Panel("PickGamePanel", panels);
 		ui.m_PickGameFinish = Visual("PickGameFinish", pick);
-		Button(pick, ui, "Invoke_FinishMiniGame", "Finish");
+		ChangePanel(pick, manager, "GamePanel", ui, "Invoke_FinishMiniGame").Text = "Finish";
 
 		MiniGames(ui, skin, eye, change, pick);
 		return ui;
@@ -210,7 +212,13 @@ static partial class Scenes
 		}).ToArray();
 	}
 
-	static GameObject Part(string name, GameObject game) { return Sprite(name, game).gameObject; }
+	/// <summary>A part of a mini-game's picture: hidden until its game shows it.</summary>
+	static GameObject Part(string name, GameObject game)
+	{
+		GameObject part = Sprite(name, game).gameObject;
+		part.renderer.enabled = false;
+		return part;
+	}
 
 	static void MiniGames(GameUIController ui, GameObject skin, GameObject eye, GameObject change, GameObject pick)
 	{
@@ -269,5 +277,29 @@ static partial class Scenes
 
 		foreach (GameObject game in new[] { gm.m_ChangeMask, gm.m_ChangeHair, gm.m_ChangeCloth, gm.m_ChangeJewel, gm.m_ModifyEye, gm.m_ModifyPic })
 			game.SetActiveRecursively(false);
+	}
+}
+
+/// <summary>
+/// Host only: names the level's equipment sprites and customers after their IDs, so that `screen`
+/// tells them apart (the code leaves every copy named after its prefab).
+/// </summary>
+class LevelLabels : MonoBehaviour
+{
+	void Update()
+	{
+		LevelManager level = LevelManager.m_pIns;
+		EquipManager equips = level.m_EquipManager;
+		foreach (var map in new[] { equips.m_EquipMap, equips.m_DragEquipMap, equips.m_ClickEquipMap })
+			foreach (var pair in map) Label(pair.Value, pair.Key);
+		foreach (Equip chair in equips.m_ChairList) Label(chair, chair.m_ID);
+		foreach (var pair in level.m_CustomerManager.m_CustomerMap) if (pair.Value) pair.Value.name = pair.Key;
+	}
+
+	static void Label(Equip equip, string id)
+	{
+		if (equip == null || equip.m_SpriteArray == null) return;
+		for (int i = 0; i < equip.m_SpriteArray.Length; i++)
+			if (equip.m_SpriteArray[i]) equip.m_SpriteArray[i].name = equip.m_SpriteArray.Length == 1 ? id : id + "_" + i;
 	}
 }

@@ -29,8 +29,8 @@ public abstract class UIControlBase : MonoBehaviour, IUIObject
 	public void SetValueChangedDelegate(EZValueChangedDelegate del) { m_Changed = del; }
 	public void AddValueChangedDelegate(EZValueChangedDelegate del) { m_Changed += del; }
 
-	/// <summary>A touch: inactive objects and disabled colliders take none.</summary>
-	public bool Touchable { get { return gameObject.active && (collider == null || collider.enabled); } }
+	/// <summary>A touch: inactive objects, disabled colliders and dismissed panels take none.</summary>
+	public bool Touchable { get { return gameObject.active && (collider == null || collider.enabled) && !UIPanel.Hidden(gameObject); } }
 	public virtual void Press() { Changed(); }
 	protected void Changed()
 	{
@@ -139,9 +139,26 @@ public class UIScrollList : UIControlBase
 	internal void Select(UIListItem item) { SelectedItem = item; Changed(); }
 }
 
-public class UIPanel : MonoBehaviour { }
+/// <summary>
+/// A panel. As in EZ GUI, a dismissed panel is moved out of sight and stays active: what is in it
+/// is not shown and takes no touch, but its scripts go on running.
+/// </summary>
+public class UIPanel : MonoBehaviour
+{
+	public bool m_bShown = true;
+	/// <summary>True when go is inside a dismissed panel.</summary>
+	public static bool Hidden(GameObject go)
+	{
+		for (Transform t = go.transform; t != null; t = t.parent)
+		{
+			UIPanel panel = t.GetComponent<UIPanel>();
+			if (panel != null && !panel.m_bShown) return true;
+		}
+		return false;
+	}
+}
 
-/// <summary>Shows one child panel at a time: BringIn shows the named one and hides the one shown before.</summary>
+/// <summary>Shows one child panel at a time: BringIn shows the named one and dismisses the one shown before.</summary>
 public class UIPanelManager : MonoBehaviour
 {
 	public string initialPanel = string.Empty;
@@ -149,16 +166,16 @@ public class UIPanelManager : MonoBehaviour
 	void Awake()
 	{
 		foreach (Transform t in transform)
-			if (t.GetComponent<UIPanel>() != null) t.gameObject.SetActiveRecursively(false);
+			if (t.GetComponent<UIPanel>() != null) t.GetComponent<UIPanel>().m_bShown = false;
 		if (initialPanel != string.Empty) BringIn(initialPanel);
 	}
 	public void BringIn(string panelName)
 	{
 		Transform panel = transform.Find(panelName);
 		if (panel == null) { Debug.LogWarning("No panel " + panelName); return; }
-		if (CurrentPanel != null && CurrentPanel != panel.gameObject) CurrentPanel.SetActiveRecursively(false);
+		if (CurrentPanel != null) CurrentPanel.GetComponent<UIPanel>().m_bShown = false;
 		CurrentPanel = panel.gameObject;
-		CurrentPanel.SetActiveRecursively(true);
+		CurrentPanel.GetComponent<UIPanel>().m_bShown = true;
 	}
 }
 
