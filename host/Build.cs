@@ -86,6 +86,7 @@ static class Build
 		go.tag = "MainCamera";
 		go.transform.position = new Vector3(0, 0, -500);
 		go.AddComponent<Camera>();
+		go.AddComponent<AndroidCamAspect>();
 		return go;
 	}
 

@@ -104,7 +104,7 @@ public class ServicePay : Service {
             return ;
         }
 
-        Equip PayEqup = LevelManager.m_pIns.GetTopPayPos(cus.m_EquipID);  //当前顾客付款的柜台
+        Equip PayEqup = LevelManager.m_pIns.GetTopPayPos(m_CustomerID);  //当前顾客付款的柜台
         if(PayEqup == null)
         {
             return ;

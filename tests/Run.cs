@@ -23,7 +23,7 @@ class Run
 
 	public static Run WithSeed(int seed, string scene, params (string key, object value)[] prefs)
 	{
-		string file = Path.GetTempFileName();
+		string file = Path.Combine(Path.GetTempPath(), "host-test-prefs.txt");
 		using (StreamWriter w = new StreamWriter(file))
 			foreach ((string key, object value) in prefs)
 				w.WriteLine(key + "\t" + (value is int ? "int" : "string") + "\t" + value);

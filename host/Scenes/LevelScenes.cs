@@ -69,7 +69,7 @@ static partial class Scenes
 	static void Level()
 	{
 		LevelPrefabs();
-		Add<AndroidCamAspect>(Camera());
+		Camera();
 		GameObject musicObj = Obj("MusicController");
 		musicObj.tag = "MusicController";
 		Music(musicObj, "LevelMusic");
@@ -251,19 +251,48 @@ static partial class Scenes
 		cloth.m_BodyObj = Part("ClothGameBody", cloth.gameObject);
 		gm.m_ChangeCloth = cloth.gameObject;
 
+		// ChangeJewel reads its clicks in the camera's own coordinates (World of layout pixels) and
+		// hits fixed colliders there: ear slots 0 and 1, the ring slot 2. Its pieces and the hand are
+		// placed on them, the head between the ears. EnableGame moves this object under the panel at
+		// GameManager's offset and 0.85 scale, so each part's local position undoes that.
+		Vector3 gameOffset = new Vector3(7.464921f, -29.20635f, 0);
+		GameObject JewelPart(string name, GameObject game, float x, float y)
+		{
+			GameObject part = Part(name, game);
+			part.transform.localPosition = (World(x, y) - gameOffset) / 0.85f;
+			return part;
+		}
 		ChangeJewel jewel = Add<ChangeJewel>(Obj("ChangeJewel", root));
-		jewel.m_HeadObj = Part("JewelGameHead", jewel.gameObject);
-		jewel.m_HairObj = Part("JewelGameHair", jewel.gameObject);
-		jewel.m_MaskObj = Part("JewelGameMask", jewel.gameObject);
-		jewel.m_BoyHand = Part("BoyHand", jewel.gameObject);
-		jewel.m_GirlHand = Part("GirlHand", jewel.gameObject);
-		jewel.JewelArray = Enumerable.Range(0, 3).Select(i => Part("Jewel" + i, jewel.gameObject)).ToArray();
+		jewel.m_HeadObj = JewelPart("JewelGameHead", jewel.gameObject, 431, 330);
+		jewel.m_HairObj = JewelPart("JewelGameHair", jewel.gameObject, 431, 330);
+		jewel.m_MaskObj = JewelPart("JewelGameMask", jewel.gameObject, 431, 330);
+		jewel.m_BoyHand = JewelPart("BoyHand", jewel.gameObject, 636, 278);
+		jewel.m_GirlHand = JewelPart("GirlHand", jewel.gameObject, 636, 278);
+		jewel.JewelArray = new[] { JewelPart("Earring0", jewel.gameObject, 493, 365), JewelPart("Earring1", jewel.gameObject, 370, 361), JewelPart("Ring", jewel.gameObject, 636, 278) };
 		gm.m_ChangeJewel = jewel.gameObject;
 
+		// The head atlas the eye and skin games tint (placeholder art): in each face cell of
+		// ClothStaticData, skin pixels marked by alpha 0.5 (ChangeFace tints those) and two eyes
+		// marked by alpha 0.7 (ChangeEye); the cell's border stays white, unmarked.
 		Texture2D head = new Texture2D(1024, 1024) { name = "HeadTexture" };
+		for (int id = 0; id < ClothStaticData.CLOTHNUM; id++)
+		{
+			ClothStaticData.GetSingleTon().GetClothInfo(ClothType.Cloth_Face_Big, id, out Vector4 uv, out int _);
+			PixelRect cell = PixelRect.Vector4ToPicRect(uv);
+			for (int j = 0; j < cell.height; j++)
+				for (int i = 0; i < cell.width; i++)
+				{
+					float u = (float)i / cell.width, v = (float)j / cell.height;
+					if (v >= 0.5f && v < 0.625f && (u >= 0.3f && u < 0.45f || u >= 0.55f && u < 0.7f))
+						head.SetPixel(cell.x + i, cell.y + j, new Color(0.3f, 0.2f, 0.1f, 0.7f));
+					else if (u >= 0.2f && u < 0.8f && v >= 0.1f && v < 0.9f)
+						head.SetPixel(cell.x + i, cell.y + j, new Color(1f, 0.8f, 0.6f, 0.5f));
+				}
+		}
 		ChangeEye eyes = Add<ChangeEye>(Obj("ChangeEye", root));
 		eyes.m_Texture = head;
 		eyes.m_HeadObj = Part("EyeGameHead", eyes.gameObject);
+		eyes.m_HeadObj.renderer.sharedMaterial = new Material("HeadTexture") { mainTexture = head };
 		eyes.m_HairObj = Part("EyeGameHair", eyes.gameObject);
 		eyes.m_NeckObj = Part("EyeGameNeck", eyes.gameObject);
 		gm.m_ModifyEye = eyes.gameObject;
@@ -271,6 +300,7 @@ static partial class Scenes
 		ChangeFace face = Add<ChangeFace>(Obj("ChangeFace", root));
 		face.m_Texture = head;
 		face.m_HeadObj = Part("FaceGameHead", face.gameObject);
+		face.m_HeadObj.renderer.sharedMaterial = eyes.m_HeadObj.renderer.sharedMaterial;
 		face.m_HairObj = Part("FaceGameHair", face.gameObject);
 		face.m_NeckObj = Part("FaceGameNeck", face.gameObject);
 		gm.m_ModifyPic = face.gameObject;

@@ -7,7 +7,7 @@ static partial class Scenes
 {
 	static void Loading()
 	{
-		Add<AndroidCamAspect>(Camera());
+		Camera();
 		Add<GameRunningData>(Obj("GameRunningData"));
 		Add<DailyTime>(Obj("DailyTime"));
 		GameObject audio = Obj("AudioManager");
@@ -34,6 +34,7 @@ static partial class Scenes
 	{
 		Camera();
 		Music(Add<MusicController>(Obj("MusicController")).gameObject, "MainMenuMusic");
+		Add<StartPlayAnim>(Sprite("Flower", null, 880, 580).gameObject, s => s.m_AnimName = "RotateFlower");
 		MainMenuUIController ui = Add<MainMenuUIController>(Obj("MainMenuUIController"));
 		GameObject panels = Obj("UIPanelManager");
 		UIPanelManager manager = Add<UIPanelManager>(panels, m => m.initialPanel = "MainPanel");
