@@ -6,7 +6,6 @@ using static Build;
 
 static partial class Scenes
 {
-	static readonly string[] Cities = { "NewYork", "Paris", "Venice", "BeiJing" };
 
 	static partial void RegisterMapAndShop()
 	{
@@ -29,7 +28,7 @@ static partial class Scenes
 		Add<WorldMapBehavior>(role.gameObject, w =>
 		{
 			w.RoleMaterials = new Material[4];
-			for (int i = 0; i < 4; i++) w.RoleMaterials[i] = new Material("Role_" + Cities[i]);
+			for (int i = 0; i < 4; i++) w.RoleMaterials[i] = new Material("Role_" + Common.CityString[i]);
 			w.MOVE_SPEED = 100f;	// world units are layout pixels here
 		});
 		MapMenuUIController ui = Add<MapMenuUIController>(Obj("MapMenuUIController"));
@@ -55,7 +54,7 @@ static partial class Scenes
 
 		ShopScene shop = Add<ShopScene>(Obj("ShopScene"));
 		shop.m_MaterialArray = new Material[4];
-		for (int i = 0; i < 4; i++) shop.m_MaterialArray[i] = new Material("Shop_" + Cities[i]);
+		for (int i = 0; i < 4; i++) shop.m_MaterialArray[i] = new Material("Shop_" + Common.CityString[i]);
 		shop.m_StaticObjArray = new[] { Visual("ShopWall", null, 480, 160, 20), Visual("ShopFloor", null, 480, 480, 20) };
 
 		ShoppingUIController ui = Add<ShoppingUIController>(Obj("ShoppingUIController"));
