@@ -27,7 +27,6 @@ public abstract class UIControlBase : MonoBehaviour, IUIObject
 	protected EZValueChangedDelegate m_Changed;
 	public virtual string Text { get { return text; } set { text = value ?? string.Empty; } }
 	public void SetValueChangedDelegate(EZValueChangedDelegate del) { m_Changed = del; }
-	public void AddValueChangedDelegate(EZValueChangedDelegate del) { m_Changed += del; }
 
 	/// <summary>A touch: inactive objects, disabled colliders and dismissed panels take none.</summary>
 	public bool Touchable { get { return gameObject.active && (collider == null || collider.enabled) && !UIPanel.Hidden(gameObject); } }
@@ -75,9 +74,7 @@ public class UIStateToggleBtn : UIControlBase
 {
 	public string[] states = { "0", "1" };
 	public int StateNum;
-	public string StateName { get { return states[StateNum]; } }
 	public override void Press() { StateNum = (StateNum + 1) % states.Length; base.Press(); }
-	public void SetToggleState(int s) { StateNum = s; }
 }
 
 public class UISlider : UIControlBase
@@ -121,7 +118,6 @@ public class UIScrollList : UIControlBase
 {
 	readonly List<IUIListObject> m_Items = new List<IUIListObject>();
 	public IUIListObject SelectedItem { get; private set; }
-	public int Count { get { return m_Items.Count; } }
 	public IUIListObject CreateItem(GameObject prefab, string text)
 	{
 		GameObject go = (GameObject)Instantiate(prefab);
@@ -134,7 +130,6 @@ public class UIScrollList : UIControlBase
 		m_Items.Add(item);
 		return item;
 	}
-	public IUIListObject GetItem(int index) { return m_Items[index]; }
 	public void SetSelectedItem(int index) { SelectedItem = m_Items[index]; }
 	internal void Select(UIListItem item) { SelectedItem = item; Changed(); }
 }

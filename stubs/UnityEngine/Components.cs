@@ -33,7 +33,7 @@ namespace UnityEngine
 	public class MeshRenderer : Renderer { }
 
 	public class Collider : Component { public bool enabled = true; }
-	public class BoxCollider : Collider { public Vector3 center; public Vector3 size; }
+	public class BoxCollider : Collider { }
 
 	public class AnimationClip : Object
 	{
@@ -84,7 +84,6 @@ namespace UnityEngine
 		public float volume = 1f;
 		public bool loop;
 		public bool mute;
-		public bool playOnAwake;
 		float m_Left;
 		public bool isPlaying { get { return m_Left > 0; } }
 		public void Play()
@@ -107,7 +106,6 @@ namespace UnityEngine
 	public class Texture2D : Texture
 	{
 		Color[] m_Pixels;
-		public int applied;
 		public Texture2D(int width, int height)
 		{
 			this.width = width;
@@ -122,7 +120,6 @@ namespace UnityEngine
 		}
 		public Color GetPixel(int x, int y) { return m_Pixels[y * width + x]; }
 		public void SetPixel(int x, int y, Color c) { m_Pixels[y * width + x] = c; }
-		public Color[] GetPixels() { return (Color[])m_Pixels.Clone(); }
 		public Color[] GetPixels(int x, int y, int blockWidth, int blockHeight)
 		{
 			Check(x, y, blockWidth, blockHeight);
@@ -131,14 +128,13 @@ namespace UnityEngine
 				for (int i = 0; i < blockWidth; i++) block[j * blockWidth + i] = m_Pixels[(y + j) * width + x + i];
 			return block;
 		}
-		public void SetPixels(Color[] colors) { Array.Copy(colors, m_Pixels, m_Pixels.Length); }
 		public void SetPixels(int x, int y, int blockWidth, int blockHeight, Color[] colors)
 		{
 			Check(x, y, blockWidth, blockHeight);
 			for (int j = 0; j < blockHeight; j++)
 				for (int i = 0; i < blockWidth; i++) m_Pixels[(y + j) * width + x + i] = colors[j * blockWidth + i];
 		}
-		public void Apply() { applied++; }
+		public void Apply() { }
 	}
 
 	public class GUIText : Behaviour { public string text = string.Empty; }
@@ -148,7 +144,6 @@ namespace UnityEngine
 		internal static Camera s_Default;
 		public float orthographicSize = 320f;
 		public float aspect = 1.5f;
-		public bool orthographic = true;
 		/// <summary>The first active camera tagged MainCamera (a default one when the scene has none).</summary>
 		public static Camera main
 		{

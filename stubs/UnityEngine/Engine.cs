@@ -16,7 +16,6 @@ namespace UnityEngine
 		static readonly Dictionary<string, Action> s_Scenes = new Dictionary<string, Action>();
 		static readonly List<Routine> s_Routines = new List<Routine>();
 		static readonly List<Invocation> s_Invokes = new List<Invocation>();
-		static readonly List<MonoBehaviour> s_PendingAwake = new List<MonoBehaviour>();
 		static string s_PendingLevel;
 		internal static bool s_Loading;
 		internal static bool s_BuildingAssets;
@@ -30,13 +29,12 @@ namespace UnityEngine
 		class Invocation { public MonoBehaviour owner; public string method; public float time; }
 
 		public static void RegisterScene(string name, Action builder) { s_Scenes[name] = builder; }
-		public static bool HasScene(string name) { return s_Scenes.ContainsKey(name); }
 
 		/// <summary>A fresh engine: no objects, default time, input, screen, prefs and random seed.</summary>
 		public static void Reset()
 		{
 			foreach (GameObject go in s_Objects) go.m_Destroyed = true;
-			s_Objects.Clear(); s_DestroyQueue.Clear(); s_Routines.Clear(); s_Invokes.Clear(); s_PendingAwake.Clear();
+			s_Objects.Clear(); s_DestroyQueue.Clear(); s_Routines.Clear(); s_Invokes.Clear();
 			s_Scenes.Clear();
 			s_PendingLevel = null; s_Loading = false; s_BuildingAssets = false; QuitRequested = false;
 			Application.Reset(); Time.Reset(); Input.Reset(); PlayerPrefs.Reset(); GUI.Reset(); Random.seed = 0; global::UIManager.instance = new global::UIManager();
@@ -54,7 +52,6 @@ namespace UnityEngine
 		internal static void Register(GameObject go)
 		{
 			if (go.m_IsAsset) return;
-			go.m_Registered = true;
 			s_Objects.Add(go);
 		}
 
@@ -276,7 +273,6 @@ namespace UnityEngine
 					|| (w is WaitForSeconds ws && r.timer >= ws.m_Seconds)
 					|| (w is WWW www && www.isDone)
 					|| (w is Coroutine co && co.m_Done)
-					|| (w is AsyncOperation ao && ao.isDone)
 					|| !(w is YieldInstruction || w is WWW);
 				if (ready) Advance(r);
 			}
@@ -286,7 +282,6 @@ namespace UnityEngine
 		internal static void StopCoroutinesOf(GameObject go) { s_Routines.RemoveAll(r => r.owner.m_GameObject == (object)go); }
 
 		internal static void AddInvoke(MonoBehaviour owner, string method, float time) { s_Invokes.Add(new Invocation { owner = owner, method = method, time = time }); }
-		internal static void CancelInvoke(MonoBehaviour owner) { s_Invokes.RemoveAll(i => i.owner == (object)owner); }
 
 		static void StepInvokes()
 		{
@@ -323,7 +318,7 @@ namespace UnityEngine
 
 		static GameObject CopyTree(GameObject src, Dictionary<object, object> map)
 		{
-			GameObject copy = new GameObject(src.name) { tag = src.tag, layer = src.layer, m_Active = src.m_Active };
+			GameObject copy = new GameObject(src.name) { tag = src.tag, m_Active = src.m_Active };
 			map[src] = copy;
 			map[src.transform] = copy.transform;
 			foreach (Component c in src.m_Components)
@@ -350,7 +345,7 @@ namespace UnityEngine
 			{
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if (!engineType && !f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
+					if (!engineType && !f.IsPublic) continue;
 					if (f.IsNotSerialized || f.IsInitOnly) continue;
 					f.SetValue(to, Remap(f.GetValue(from), map));
 				}
@@ -368,7 +363,7 @@ namespace UnityEngine
 			for (Type t = c.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if ((!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) || f.IsNotSerialized || f.IsInitOnly || f.GetValue(c) != null) continue;
+					if (!f.IsPublic || f.IsNotSerialized || f.IsInitOnly || f.GetValue(c) != null) continue;
 					if (f.FieldType == typeof(string)) f.SetValue(c, string.Empty);
 					else if (f.FieldType.IsArray) f.SetValue(c, Array.CreateInstance(f.FieldType.GetElementType(), 0));
 				}
@@ -401,9 +396,5 @@ namespace UnityEngine
 		public WaitForSeconds(float seconds) { m_Seconds = seconds; }
 	}
 	public sealed class Coroutine : YieldInstruction { internal bool m_Done; }
-	public class AsyncOperation : YieldInstruction
-	{
-		public bool isDone { get { return Application.loadedLevelName == m_Level; } }
-		internal string m_Level;
-	}
+	public class AsyncOperation : YieldInstruction { }
 }

@@ -13,8 +13,7 @@ namespace UnityEngine
 {
 	public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, OSXWebPlayer, OSXDashboardPlayer, WindowsWebPlayer, WindowsEditor, IPhonePlayer, Android = 11, LinuxPlayer = 13 }
 	public enum iPhoneGeneration { Unknown, iPhone, iPhone3G, iPhone3GS, iPodTouch1Gen, iPodTouch2Gen, iPodTouch3Gen, iPad1Gen, iPhone4, iPodTouch4Gen, iPad2Gen, iPhone4S, iPad3Gen, iPodTouch, iPhoneUnknown, iPadUnknown, iPodTouchUnknown }
-	public enum KeyCode { None = 0, Backspace = 8, Return = 13, Escape = 27, Space = 32, Menu = 319 }
-	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
+	public enum KeyCode { None = 0, Escape = 27 }
 
 	public static class Application
 	{
@@ -25,7 +24,7 @@ namespace UnityEngine
 		public static AsyncOperation LoadLevelAsync(string name)
 		{
 			Engine.RequestLoad(name);
-			return new AsyncOperation { m_Level = name };
+			return new AsyncOperation();
 		}
 		public static void OpenURL(string url) { Engine.Out.WriteLine("OpenURL: " + url); }
 		public static void Quit() { Engine.Out.WriteLine("Quit"); Engine.QuitRequested = true; }
@@ -37,16 +36,12 @@ namespace UnityEngine
 		public static float timeScale = 1f;
 		public static float deltaTime { get; private set; }
 		public static float time { get; private set; }
-		public static float realtimeSinceStartup { get; private set; }
-		public static int frameCount { get; private set; }
 		internal static void Advance(float frame)
 		{
 			deltaTime = frame * timeScale;
 			time += deltaTime;
-			realtimeSinceStartup += frame;
-			frameCount++;
 		}
-		internal static void Reset() { timeScale = 1f; deltaTime = 0; time = 0; realtimeSinceStartup = 0; frameCount = 0; }
+		internal static void Reset() { timeScale = 1f; deltaTime = 0; time = 0; }
 	}
 
 	public static class Screen
@@ -60,7 +55,6 @@ namespace UnityEngine
 		public static string processorType = "ARMv7 VFPv3 NEON";
 		public static int systemMemorySize = 512;
 		public static int graphicsMemorySize = 128;
-		public static string deviceUniqueIdentifier = "0";
 	}
 
 	public static class iPhoneSettings
@@ -79,9 +73,7 @@ namespace UnityEngine
 		public static Vector3 mousePosition { get { return s_Position; } }
 		public static bool GetMouseButton(int button) { return button == 0 && s_Down; }
 		public static bool GetMouseButtonDown(int button) { return button == 0 && s_Down && !s_WasDown; }
-		public static bool GetMouseButtonUp(int button) { return button == 0 && !s_Down && s_WasDown; }
 		public static bool GetKeyDown(KeyCode key) { return key != KeyCode.None && s_KeyThisFrame == key; }
-		public static bool GetKey(KeyCode key) { return GetKeyDown(key); }
 
 		/// <summary>The mouse for the next frame: screen pixels, origin bottom-left.</summary>
 		public static void Feed(Vector3 position, bool down) { s_Position = position; s_Down = down; }
@@ -111,7 +103,6 @@ namespace UnityEngine
 				string[] p = line.Split('\t');
 				if (p.Length < 3) continue;
 				if (p[1] == "int") s_Values[p[0]] = int.Parse(p[2], CultureInfo.InvariantCulture);
-				else if (p[1] == "float") s_Values[p[0]] = float.Parse(p[2], CultureInfo.InvariantCulture);
 				else s_Values[p[0]] = p[2];
 			}
 		}
@@ -120,7 +111,7 @@ namespace UnityEngine
 			if (s_File == null) return;
 			List<string> lines = new List<string>();
 			foreach (KeyValuePair<string, object> kv in s_Values)
-				lines.Add(kv.Key + "\t" + (kv.Value is int ? "int" : kv.Value is float ? "float" : "string") + "\t" + System.Convert.ToString(kv.Value, CultureInfo.InvariantCulture));
+				lines.Add(kv.Key + "\t" + (kv.Value is int ? "int" : "string") + "\t" + System.Convert.ToString(kv.Value, CultureInfo.InvariantCulture));
 			File.WriteAllLines(s_File, lines);
 		}
 		public static IEnumerable<KeyValuePair<string, object>> All { get { return s_Values; } }
@@ -128,26 +119,17 @@ namespace UnityEngine
 		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static int GetInt(string key, int defaultValue) { return s_Values.TryGetValue(key, out object v) && v is int i ? i : defaultValue; }
 		public static void SetInt(string key, int value) { s_Values[key] = value; Changed(); }
-		public static float GetFloat(string key) { return GetFloat(key, 0f); }
-		public static float GetFloat(string key, float defaultValue) { return s_Values.TryGetValue(key, out object v) && v is float f ? f : defaultValue; }
-		public static void SetFloat(string key, float value) { s_Values[key] = value; Changed(); }
-		public static string GetString(string key) { return GetString(key, string.Empty); }
-		public static string GetString(string key, string defaultValue) { return s_Values.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
+		public static string GetString(string key) { return s_Values.TryGetValue(key, out object v) && v is string s ? s : string.Empty; }
 		public static void SetString(string key, string value) { s_Values[key] = value; Changed(); }
 		public static void DeleteKey(string key) { s_Values.Remove(key); Changed(); }
-		public static void DeleteAll() { s_Values.Clear(); Changed(); }
-		public static void Save() { }
 		internal static void Reset() { s_File = null; s_Values.Clear(); }
 	}
 
 	public static class Debug
 	{
 		public static void Log(object message) { Engine.Out.WriteLine(message); }
-		public static void Log(object message, Object context) { Log(message); }
 		public static void LogWarning(object message) { Engine.Out.WriteLine("Warning: " + message); }
-		public static void LogWarning(object message, Object context) { LogWarning(message); }
 		public static void LogError(object message) { Engine.Out.WriteLine("Error: " + message); }
-		public static void LogError(object message, Object context) { LogError(message); }
 	}
 
 	/// <summary>Immediate-mode buttons: true when this frame's click falls inside the rectangle.</summary>
