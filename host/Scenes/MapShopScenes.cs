@@ -6,7 +6,6 @@ using static Build;
 
 static partial class Scenes
 {
-
 	static partial void RegisterMapAndShop()
 	{
 		Engine.RegisterScene("MapMenu", Map);
