@@ -100,7 +100,7 @@ namespace UnityEngine
 			MonoBehaviour mb = c as MonoBehaviour;
 			if (mb == null || mb.m_Awoken || mb.m_Destroyed) return;
 			mb.m_Awoken = true;
-			Call(mb, "Awake", null, false, true);
+			Call(mb, "Awake", null);
 		}
 
 		static bool Live(MonoBehaviour mb) { return !mb.m_Destroyed && mb.m_GameObject.m_Active && !mb.m_GameObject.m_Destroyed && !mb.m_GameObject.m_IsAsset; }
@@ -119,12 +119,12 @@ namespace UnityEngine
 				if (!mb.m_Started && mb.m_Awoken && mb.enabled && Live(mb))
 				{
 					mb.m_Started = true;
-					object r = Call(mb, "Start", null, false, true);
+					object r = Call(mb, "Start", null);
 					if (r is IEnumerator e) StartCoroutine(mb, e);
 				}
 			}
 			foreach (MonoBehaviour mb in behaviours)
-				if (mb.m_Started && mb.enabled && Live(mb)) Call(mb, "Update", null, false, true);
+				if (mb.m_Started && mb.enabled && Live(mb)) Call(mb, "Update", null);
 			StepRoutines();
 			StepInvokes();
 			foreach (GameObject go in s_Objects.ToArray())
@@ -134,7 +134,7 @@ namespace UnityEngine
 						else if (c is AudioSource s) s.Step(Time.deltaTime);
 			GUI.BeginFrame();
 			foreach (MonoBehaviour mb in behaviours)
-				if (mb.m_Started && mb.enabled && Live(mb)) Call(mb, "OnGUI", null, false, true);
+				if (mb.m_Started && mb.enabled && Live(mb)) Call(mb, "OnGUI", null);
 			EndFrame();
 		}
 
@@ -196,7 +196,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>Calls a method by name. Returns null when there is none (or it returns nothing).</summary>
-		internal static object Call(MonoBehaviour target, string name, object value, bool hasValue, bool optional = false)
+		internal static object Call(MonoBehaviour target, string name, object value)
 		{
 			MethodInfo m = Find(target.GetType(), name);
 			if (m == null) return null;
@@ -218,17 +218,17 @@ namespace UnityEngine
 		public static void Invoke(MonoBehaviour target, string method)
 		{
 			if (Find(target.GetType(), method) == null) { Debug.LogError("Trying to Invoke method: " + target.GetType().Name + "." + method + " couldn't be called."); return; }
-			if (Call(target, method, null, false) is IEnumerator e) StartCoroutine(target, e);
+			if (Call(target, method, null) is IEnumerator e) StartCoroutine(target, e);
 		}
 
-		internal static void Send(GameObject go, string name, object value, bool hasValue)
+		internal static void Send(GameObject go, string name, object value)
 		{
 			bool received = false;
 			foreach (Component c in go.m_Components.ToArray())
 			{
 				if (!(c is MonoBehaviour mb) || mb.m_Destroyed || Find(mb.GetType(), name) == null) continue;
 				received = true;
-				object r = Call(mb, name, value, hasValue);
+				object r = Call(mb, name, value);
 				if (r is IEnumerator e) StartCoroutine(mb, e);
 			}
 			if (!received) Debug.LogError("SendMessage " + name + " has no receiver!");

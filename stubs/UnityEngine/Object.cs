@@ -101,8 +101,8 @@ namespace UnityEngine
 		}
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
-		public void SendMessage(string methodName) { Engine.Send(this, methodName, null, false); }
-		public void SendMessage(string methodName, object value) { Engine.Send(this, methodName, value, true); }
+		public void SendMessage(string methodName) { Engine.Send(this, methodName, null); }
+		public void SendMessage(string methodName, object value) { Engine.Send(this, methodName, value); }
 
 		public static GameObject Find(string name)
 		{
