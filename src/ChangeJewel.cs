@@ -103,8 +103,8 @@ public class ChangeJewel : MonoBehaviour {
 		{
 
 			// Clicks stop at once, but hiding waits 1 second.
-			yield return new WaitForSeconds(1.0f);
 			m_bEnable = able;
+			yield return new WaitForSeconds(1.0f);
 			m_HeadObj.renderer.enabled = able;
 			m_HairObj.renderer.enabled = able;
 			m_MaskObj.renderer.enabled = able;

@@ -420,6 +420,7 @@ public class GameUIController : MonoBehaviour {
 
 	public void Invoke_LoadHowToPlayScene()
 	{
+		Invoke_Continue();
 		GameRunningData.m_pIns.LoadScene("HowToPlay");
 	}
 
@@ -430,11 +431,13 @@ public class GameUIController : MonoBehaviour {
 	
 	public void Invoke_ReplayLevel()
 	{
+		Invoke_Continue();
 		GameRunningData.m_pIns.LoadScene(Application.loadedLevelName);
 	}
 	
 	public void Invoke_LoadMapMenuScene()
 	{
+		Invoke_Continue();
 		GameRunningData.m_pIns.LoadScene("MapMenu");
 	}
 	
@@ -461,6 +464,7 @@ public class GameUIController : MonoBehaviour {
 
 	public void Invoke_LoadMainMenuScene()
 	{
+		Invoke_Continue();
 		GameRunningData.m_pIns.LoadScene("MainMenu");
 	}	
 

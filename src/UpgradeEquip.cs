@@ -353,6 +353,7 @@ public class UpgradeEquip : MonoBehaviour {
 	private void BuyNextClick(string equipID,EquipLogicInfo lgInfo){
 		EquipLevelInfo levelInfo = EquipStaticData.GetSingleton().GetEquipLevelInfo(lgInfo.m_type);
 		if(null != levelInfo){
+			m_UIController.SendMessage("msg_UpdateItemPriceInfo",string.Empty+levelInfo.m_Prices[1]);
 			if(levelInfo.m_Prices[1] <= GameRunningData.m_pIns.m_GlobleMoney){
 				m_UIController.SendMessage("msg_OpenCanBuyEquipPanel",equipID);
 			}else{

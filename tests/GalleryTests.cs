@@ -1,4 +1,4 @@
-// Jobs 13, 3 and 37: the gallery, the server date and the EZ GUI sample scene, and the rules they
+// The gallery, the server date and the EZ GUI sample scene, and the rules they
 // rest on (ClothDisplay's wrap-around and male offset, DailyTime's date slicing and error path).
 using System;
 using System.Globalization;

@@ -1,4 +1,4 @@
-// Jobs 22 to 24 and 26 to 34: a salon day in Scene_NewYork_1024, driven as a user drives the host,
+// A salon day in Scene_NewYork_1024, driven as a user drives the host,
 // then the rules those jobs rest on.
 using System.Linq;
 using UnityEngine;
@@ -182,7 +182,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void PauseStopsTimeAndInputUntilContinue()
+	public void PauseStopsTimeAndInputUntilContinueOrReplay()
 	{
 		Run r = Day();
 		r.Do("wait 10", "press Invoke_Pause");
@@ -193,6 +193,10 @@ public class LevelTests
 		r.Do("press Invoke_Continue", "wait 1.1", "drag 893 170 520 150");
 		Assert.NotEqual(time, Run.Text("LeftTime"));
 		Assert.Equal("Wash1", Cus().m_EquipID);
+		string replayed = r.Do("press Invoke_Pause", "press Invoke_ReplayLevel", "wait 5");
+		Assert.Equal("Scene_NewYork_1024", Application.loadedLevelName);
+		Assert.Contains("sound: LevelMusic (loop) volume 0.50", replayed);
+		Assert.DoesNotContain("muted", replayed);
 	}
 
 	static void WaitForTheEnd(Run r)

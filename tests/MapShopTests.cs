@@ -1,4 +1,4 @@
-// Jobs 14 to 21: the map and the shop, driven from the main menu as a user drives the host.
+// The map and the shop, driven from the main menu as a user drives the host.
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -105,7 +105,8 @@ public class MapShopTests
 		Assert.Contains("Disk3Num hidden", shown);
 		Assert.Contains("DiskBack2 at", shown);
 		Assert.DoesNotContain("DiskBack3", shown);
-		r.Do("click 377 490", "press Invoke_ConfirmBuy");
+		Assert.Contains("CanBuyPrice \"1500\"", r.Do("click 891 180", "press Invoke_ClosePanel", "click 377 490", "screen"));
+		r.Do("press Invoke_ConfirmBuy");
 		Assert.Equal(3, Run.Pref("AnnaDisk1Num"));
 		Assert.Equal(2500, Run.Pref("AnnaMoney"));
 		Assert.Contains("Disk1Num \"6\"", r.Do("click 377 490", "press Invoke_ConfirmBuy", "screen"));

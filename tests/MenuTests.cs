@@ -1,4 +1,4 @@
-// Jobs 1, 2 and 4 to 12: the start, the loader and the main menu, driven as a user drives the host.
+// The start, the loader and the main menu, driven as a user drives the host.
 using UnityEngine;
 using Xunit;
 

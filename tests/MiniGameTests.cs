@@ -1,4 +1,4 @@
-// Job 25: the styling mini-games a styling service opens in the level scene, then their rules.
+// The styling mini-games a styling service opens in the level scene, then their rules.
 using UnityEngine;
 using Xunit;
 
@@ -65,7 +65,9 @@ public class MiniGameTests
 		r.Do("click 493 365", "click 636 278");
 		Assert.NotEqual(Uv("Earring0"), Uv("Earring1"));
 		int hearts = Hearts();
-		r.Do("press Invoke_FinishMiniGame", "wait 1.1");
+		string empty = Uv("Earring1");
+		r.Do("press Invoke_FinishMiniGame", "click 370 361", "wait 1.1");
+		Assert.Equal(empty, Uv("Earring1"));
 		Assert.Equal(hearts - 1, Hearts());
 		GameManager.m_pIns.EnableGame(GameType.Game_ChangeJewel, LevelTests.Cus().m_ID);
 		r.Do("click 493 365", "click 370 361", "click 636 278");

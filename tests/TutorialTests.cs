@@ -1,4 +1,4 @@
-// Jobs 35, 36 and 38: the tutorial day reached from the shop, then its branches; the public calls no
+// The tutorial day reached from the shop, then its branches; the public calls no
 // screen makes; the decoration that plays on start.
 using System;
 using System.Linq;
