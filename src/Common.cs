@@ -389,11 +389,11 @@ public class Common
 
     public static TextureVersion AndroidTextureVersion()
     {
-        // Reads the single character at index 4 as a digit. Substring throws if processorType is
-        // shorter than five characters, and Parse throws if that character is not a number.
-        string subCpuType = SystemInfo.processorType.Substring(4, 1);
-        int intCpuType = System.Int32.Parse(subCpuType);
-        if (intCpuType < CPU_LIMIT)
+        // Reads the single character at index 4 as a digit. A name shorter than five characters,
+        // or with no digit there, skips this check and the memory sizes decide.
+        string subCpuType = SystemInfo.processorType.Length > 4 ? SystemInfo.processorType.Substring(4, 1) : string.Empty;
+        int intCpuType;
+        if (System.Int32.TryParse(subCpuType, out intCpuType) && intCpuType < CPU_LIMIT)
         {
             return TextureVersion.TEX_HALF;
         }

@@ -510,12 +510,12 @@ public class Customer : MonoBehaviour
     m_move.m_moveDir.Normalize();
 
     // 0.5774 is about tan 30°, so a move counts as vertical only when it is more than 60° from
-    // horizontal. For example, dir (0.4, 0.9) gives 0.9*0.5774 = 0.52 > 0.4, so Walk_front plays.
+    // horizontal. For example, dir (0.4, -0.9) gives 0.9*0.5774 = 0.52 > 0.4, so Walk_front plays.
     if (Mathf.Abs(m_move.m_moveDir.y) * 0.5774f > Mathf.Abs(m_move.m_moveDir.x))
     {
       if (m_move.m_moveDir.y > 0.0f)
       {
-        PlayAnim("Walk_front"); 
+        PlayAnim("Walk_back"); 
       }
       else
       {

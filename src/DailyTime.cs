@@ -134,9 +134,8 @@ public class DailyTime : MonoBehaviour
 
         string d = Month +"/"+ Day +"/"+ Year;
         Debug.Log("STR" + d);
-        // Parses with the current culture, so the month/day/year order is read as intended only
-        // where that culture puts the month first.
-        DateTime dd = System.Convert.ToDateTime(d);
+        // Parses with the invariant culture, which reads month/day/year on every device.
+        DateTime dd = System.Convert.ToDateTime(d, System.Globalization.CultureInfo.InvariantCulture);
         return dd;
     }
     /// <summary>
@@ -146,7 +145,7 @@ public class DailyTime : MonoBehaviour
     {
         string str = month + "/" + day + "/" + year;
         Debug.Log(str);
-        DateTime date = System.Convert.ToDateTime(str);
+        DateTime date = System.Convert.ToDateTime(str, System.Globalization.CultureInfo.InvariantCulture);
         return date;
     }
 

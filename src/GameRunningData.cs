@@ -320,6 +320,7 @@ public class GameRunningData : MonoBehaviour {
 		}
 		
 		int totalMoney = m_pIns.m_GlobleMoney + money;
+		m_pIns.m_GlobleMoney = totalMoney;
 		PlayerPrefs.SetInt(curProflie + "Money", totalMoney);
 	}
 	

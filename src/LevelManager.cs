@@ -184,13 +184,11 @@ public class LevelManager : MonoBehaviour
 			if( m_OpenCreateTimer > m_CreateInterval  && false == m_bTimeFinish)
 			{
 				bool hasChair = m_EquipManager.BHasEmptyChair();
-				if( hasChair == false )
+				if( hasChair == true )
 				{
-					return;
+					m_CustomerManager.AddCustomer();
+					m_OpenCreateTimer = 0f;
 				}
-				
-				m_CustomerManager.AddCustomer();
-				m_OpenCreateTimer = 0f;
 			}
 			m_CustomerManager.Update();
 			

@@ -105,6 +105,7 @@ public class SceneEffectRender : MonoBehaviour {
         // The effect restarts from the fixed start position on every purchase, even if one is
         // still rising.
         m_ToyEffectPos = Common.TOYANIMPOS;
+        m_ToyTimer = 0f;
         // This is set before the renderer check, so the icon still moves when there is no
         // MeshRenderer.
         m_bEnableToy = true;

@@ -19,7 +19,7 @@ public class TaskManager
 
     public void AddTask(Task task)
     {
-        if(m_taskList.Count > TaskMaxNum)
+        if(m_taskList.Count >= TaskMaxNum)
         {
             return ;
         }

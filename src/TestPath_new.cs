@@ -233,8 +233,8 @@ public class TestPath_new
         e = new Dijkstra_PathFind.Edge("AB1", "AG5");
         w.EdgeList.Add(e);
 
-        // AB2 is the only A-group node with edges to other groups, BB1 and GB4. Any route out of
-        // the A group passes through it.
+        // AB2 is the only A-group node with edges to other groups, BB1, GB4 and FB4. Any route out
+        // of the A group passes through it.
         w = new Dijkstra_PathFind.WayNode("AB2");
         pathFind.AddNode(w);
         e = new Dijkstra_PathFind.Edge("AB2", "AG5");
@@ -242,6 +242,8 @@ public class TestPath_new
         e = new Dijkstra_PathFind.Edge("AB2", "BB1");
         w.EdgeList.Add(e);
         e = new Dijkstra_PathFind.Edge("AB2", "GB4");
+        w.EdgeList.Add(e);
+        e = new Dijkstra_PathFind.Edge("AB2", "FB4");
         w.EdgeList.Add(e);
 
         //BR
@@ -620,7 +622,7 @@ public class TestPath_new
         e = new Dijkstra_PathFind.Edge("GB3", "EB1");
         w.EdgeList.Add(e);
 
-        // GB4 joins the G group to AB2, FB1 and GG4. GB5 closes a loop back to GG1.
+        // GB4 joins the G group to AB2, FB1, FB4 and GG4. GB5 closes a loop back to GG1.
         w = new Dijkstra_PathFind.WayNode("GB4");
         pathFind.AddNode(w);
         e = new Dijkstra_PathFind.Edge("GB4", "GB5");
@@ -630,6 +632,8 @@ public class TestPath_new
         e = new Dijkstra_PathFind.Edge("GB4", "FB1");
         w.EdgeList.Add(e);
         e = new Dijkstra_PathFind.Edge("GB4", "GG4");
+        w.EdgeList.Add(e);
+        e = new Dijkstra_PathFind.Edge("GB4", "FB4");
         w.EdgeList.Add(e);
 
         w = new Dijkstra_PathFind.WayNode("GB5");

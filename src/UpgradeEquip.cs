@@ -13,6 +13,7 @@ public class UpgradeEquip : MonoBehaviour {
 	Dictionary<string , GameObject > m_EquipMap;
 	Dictionary<string , GameObject > m_AssistMap;
 	Dictionary<string , GameObject> m_TipMap;
+	Dictionary<string , GameObject> m_AssistLevelMap;
 	private bool m_bEnable = true;
 	public static UpgradeEquip m_pIns = null;
 	void  Awake(){
@@ -22,6 +23,7 @@ public class UpgradeEquip : MonoBehaviour {
 		m_EquipMap = new Dictionary<string , GameObject >();
 		m_TipMap = new Dictionary<string,GameObject >();
 		m_AssistMap = new Dictionary<string,GameObject >();
+		m_AssistLevelMap = new Dictionary<string,GameObject >();
 	}
 	void Start () {
 		print("Current Level:"+GameRunningData.m_pIns.m_CurrentSelectLevel);
@@ -178,6 +180,7 @@ public class UpgradeEquip : MonoBehaviour {
 		tmp = Instantiate(m_PrefabEquip, Vector3.zero, Quaternion.identity) as GameObject;
 		tmp.transform.position = new Vector3(ToPos.x,ToPos.y,deltaDepth);
 		tmp.transform.localScale = ToSize;
+		m_AssistLevelMap.Add(assistID,tmp);
 		if(info.m_MaxLevel == assistLevel){
 			//max
 			tmp.SendMessage("Sprite_RebuildUV",AssistStaticData.AssistLevelMax);
@@ -235,6 +238,10 @@ public class UpgradeEquip : MonoBehaviour {
 		if(m_TipMap.ContainsKey(assistID)){
 			Destroy(m_TipMap[assistID]);
 			m_TipMap.Remove(assistID);
+		}
+		if(m_AssistLevelMap.ContainsKey(assistID)){
+			Destroy(m_AssistLevelMap[assistID]);
+			m_AssistLevelMap.Remove(assistID);
 		}
 		if(m_ColliderMap.ContainsKey(assistID)){
 			m_ColliderMap[assistID] = null;

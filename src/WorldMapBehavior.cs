@@ -71,7 +71,8 @@ public class WorldMapBehavior : MonoBehaviour
 		else
 		{
 			m_fLastTime += Time.deltaTime;
-			if( m_fLastTime >= CD_TIME)
+			// Not while greeting: Idle_bore would replace Say_hello, whose end starts the walk.
+			if( m_fLastTime >= CD_TIME && AnimStage != 1)
 			{
 				SendMessage("Sprite_PlayAnim", "Idle_bore");
 				m_fLastTime  = 0;

@@ -76,6 +76,10 @@ public class GalleryTests
 		new Run();
 		DailyTime time = DailyTime.m_pIns;
 		Assert.Equal(new DateTime(2026, 3, 7), time.StringToDateTime("20260307235959"));
+		CultureInfo was = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");   // day before month
+		try { Assert.Equal(new DateTime(2026, 3, 7), time.StringToDateTime("20260307235959")); }
+		finally { CultureInfo.CurrentCulture = was; }
 		// A month and day of one digit each shift the slices: month "37" is no date.
 		Assert.Throws<FormatException>(() => time.StringToDateTime("2026" + "3" + "7" + "235959"));
 	}

@@ -140,7 +140,7 @@ public class LevelTests
 	[Fact]
 	public void SeatedCustomersBuyTheFigurinesChosenInTheShop()
 	{
-		Run r = Run.WithSeed(1, null, Given.Concat(new (string, object)[] { ("AnnaToyCabinet", 1), ("AnnaStoryTutorial", 1), ("AnnaEquipTutorial", 1) }).ToArray());
+		Run r = Run.WithSeed(19, null, Given.Concat(new (string, object)[] { ("AnnaToyCabinet", 1), ("AnnaStoryTutorial", 1), ("AnnaEquipTutorial", 1) }).ToArray());
 		r.Do("wait 1", "press Invoke_LoadMapMenuScene", "wait 2.5", "press Invoke_LoadShoppingScene", "wait 2.5", "press Toy1", "press Toy1", "press Toy1");
 		GameRunningData.m_pIns.m_CurrentSelectLevel = 2;
 		r.Do("press Invoke_StartGame", "wait 6");
@@ -148,6 +148,7 @@ public class LevelTests
 		ToyManager toys = LevelManager.m_pIns.m_ToyManager;
 		Assert.Equal(3, toys.m_ToyNum);
 		for (int i = 0; i < 60 && toys.m_ToyNum == 3; i++) r.Do("wait 1");
+		Assert.False(LevelManager.m_pIns.m_EquipManager.BHasEmptyChair());   // seed 19 buys only once both chairs are taken
 		Customer buyer = LevelManager.m_pIns.m_CustomerManager.m_CustomerMap.Values.Single(c => c.m_ToyMoney > 0);
 		Assert.Equal(15, buyer.m_ToyMoney);
 		Assert.Equal(1.1f, buyer.m_MoneyRatio);

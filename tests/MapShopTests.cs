@@ -129,7 +129,9 @@ public class MapShopTests
 			Assert.Contains("CanBuyPrice \"" + price + "\"", r.Do("click 700 400", "screen", "press Invoke_ConfirmBuy"));
 		Assert.Equal(3, Run.Pref("AnnaMainRole"));
 		Assert.Equal(300, Run.Pref("AnnaMoney"));
-		Assert.DoesNotContain("Invoke_ConfirmBuy", r.Do("click 700 400", "screen"));
+		string maxed = r.Do("click 700 400", "screen");
+		Assert.DoesNotContain("Invoke_ConfirmBuy", maxed);
+		Assert.DoesNotContain("uv (32.0, 928.0", maxed);   // the level-2 badge went with the upgrade
 	}
 
 	static string Caps() { return string.Join(",", Enumerable.Range(1, 16).Select(i => GameObject.Find("ModelCap" + i).GetComponent<UIListItem>().Text)); }

@@ -159,6 +159,13 @@ public class MenuTests
 		iPhoneSettings.generation = iPhoneGeneration.iPhone3G;
 		r.Do("wait 2.5");
 		Assert.Equal("MapMenu_512", Application.loadedLevelName);
+
+		// An Android processor name with no digit at index 4 leaves the choice to the memory sizes.
+		Application.platform = RuntimePlatform.Android;
+		SystemInfo.processorType = "x86";
+		data.LoadScene("Shopping");
+		r.Do("wait 2.5");
+		Assert.Equal("Shopping", Application.loadedLevelName);
 	}
 
 	[Fact]

@@ -110,6 +110,8 @@ public class TutorialTests
 		Run.With(null, Anna).Do("wait 1", "press Invoke_LoadMapMenuScene");
 		GameRunningData.m_pIns.AddMoney(500);
 		Assert.Equal(1500, Run.Pref("AnnaMoney"));
+		GameRunningData.m_pIns.FinishLevel(1, 100, 1);
+		Assert.Equal(1600, Run.Pref("AnnaMoney"));
 	}
 
 	[Fact]
