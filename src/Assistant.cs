@@ -252,7 +252,7 @@ public class Assistant : MonoBehaviour
         {
             if (m_move.m_moveDir.y > 0)
             {
-                PlayAnim("Walk_front");
+                PlayAnim("Walk_back");
             }
 
             else
