@@ -116,9 +116,7 @@ namespace Dijkstra_PathFind
 
 			ResetClosetList();
 
-			string Src = start;
-			
-			ClosetList[Src].Weight = 0.0f;
+			ClosetList[start].Weight = 0.0f;
 
 			// Each round settles the cheapest unsettled node, so there are at most NodeList.Count
 			// rounds.
@@ -181,25 +179,25 @@ namespace Dijkstra_PathFind
 			}
 
 			result = new List<string>();
-			ClosetNode temp = ClosetList[end];
+			ClosetNode node = ClosetList[end];
 
-			result.Add(temp.NodeName);
+			result.Add(node.NodeName);
 
 			while ( true )
 			{	
 				// When start equals end, no predecessor is ever set, so the search reports
 				// failure.
-				if ( "NONE" == temp.SrcNodeName )
+				if ( "NONE" == node.SrcNodeName )
 				{
 					result = null;
 					return false;
 				}
-				result.Add(temp.SrcNodeName);
-				if ( start == temp.SrcNodeName )
+				result.Add(node.SrcNodeName);
+				if ( start == node.SrcNodeName )
 				{
 					break;
 				}
-				temp = ClosetList[temp.SrcNodeName];
+				node = ClosetList[node.SrcNodeName];
 				
 				// A path longer than the node count means a predecessor cycle.
 				if ( result.Count > NodeList.Count )
