@@ -344,10 +344,10 @@ public class GameRunningData : MonoBehaviour {
 		//等级
 		for(int levelIndex=0; levelIndex<Common.LevelNum; levelIndex++)
 		{
-			int score_level			= PlayerPrefs.GetInt(curProflie + "LevelEvaluation" + levelIndex); 
+			int evaluation			= PlayerPrefs.GetInt(curProflie + "LevelEvaluation" + levelIndex); 
 			
-			int score_eva			= PlayerPrefs.GetInt(curProflie + "LevelScore" + levelIndex, 1);					//目标分数
-			if(score_level == Common.ProfileINIT || score_eva == Common.ProfileINIT)
+			int score				= PlayerPrefs.GetInt(curProflie + "LevelScore" + levelIndex, 1);					//目标分数
+			if(evaluation == Common.ProfileINIT || score == Common.ProfileINIT)
 			{
 				PlayerPrefs.SetInt(curProflie + "LevelEvaluation" + levelIndex, 1);			//难度级别
 				LevelLogicInfo levelInfo = LevelStaticData.GetSingleton().GetLevelLogicInfo(levelIndex+1);
