@@ -40,12 +40,12 @@ public class ClothDisplay : MonoBehaviour {
         }
 
 
-        Vector4 tmp = Vector4.zero;
-        int HairIndex = 0;
-        bool retValue = ClothStaticData.GetSingleTon().GetClothInfo(ClothType.Cloth_Face_Big, ClothID, out tmp, out HairIndex);
+        Vector4 uvInfo = Vector4.zero;
+        int matIndex = 0;
+        bool retValue = ClothStaticData.GetSingleTon().GetClothInfo(ClothType.Cloth_Face_Big, ClothID, out uvInfo, out matIndex);
         if (retValue)
         {
-            m_Head.SendMessage("Sprite_RebuildUV", tmp);
+            m_Head.SendMessage("Sprite_RebuildUV", uvInfo);
         }
         // m_ClothIndex is kept across a sex change, so the same slot is redrawn with the new
         // offset.
@@ -58,16 +58,16 @@ public class ClothDisplay : MonoBehaviour {
         // With m_ClothIndex in 0-4, IDs are 0-4 for Female and 5-9 for Male.
         int ClothID = m_ClothIndex + m_ClothBias;
 
-        Vector4 tmp = Vector4.zero;
+        Vector4 uvInfo = Vector4.zero;
         int HairIndex = 0;
         // When GetClothInfo returns false, that part keeps its previous UVs.
-        bool retValue = ClothStaticData.GetSingleTon().GetClothInfo(ClothType.Cloth_Mask_Big, ClothID, out tmp, out HairIndex);
+        bool retValue = ClothStaticData.GetSingleTon().GetClothInfo(ClothType.Cloth_Mask_Big, ClothID, out uvInfo, out HairIndex);
         if (retValue)
         {
 
-            m_Mask.SendMessage("Sprite_RebuildUV", tmp);
+            m_Mask.SendMessage("Sprite_RebuildUV", uvInfo);
         }
-        retValue = ClothStaticData.GetSingleTon().GetClothInfo(ClothType.Cloth_Hair_Big, ClothID, out tmp, out HairIndex);
+        retValue = ClothStaticData.GetSingleTon().GetClothInfo(ClothType.Cloth_Hair_Big, ClothID, out uvInfo, out HairIndex);
         if (retValue)
         {
             // The material is swapped before the UV rebuild. HairIndex from GetClothInfo must be a
@@ -78,12 +78,12 @@ public class ClothDisplay : MonoBehaviour {
                 hairRender.sharedMaterial = GalleryResource.m_pIns.HairNew[HairIndex];
             }
             
-            m_Hair.SendMessage("Sprite_RebuildUV", tmp);
+            m_Hair.SendMessage("Sprite_RebuildUV", uvInfo);
         }
-        retValue = ClothStaticData.GetSingleTon().GetClothInfo(ClothType.Cloth_Body_Big, ClothID, out tmp, out HairIndex);
+        retValue = ClothStaticData.GetSingleTon().GetClothInfo(ClothType.Cloth_Body_Big, ClothID, out uvInfo, out HairIndex);
         if (retValue)
         {
-            m_Cloth.SendMessage("Sprite_RebuildUV", tmp);
+            m_Cloth.SendMessage("Sprite_RebuildUV", uvInfo);
         }
     }
 
