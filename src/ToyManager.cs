@@ -27,7 +27,7 @@ public class ToyManager  {
 		num = 0;
 		for ( int i = 0; i < all.Length; ++ i )
 		{
-			if ( all[i] == -1 )
+			if ( all[i] == Common.MINUSONE )
 			{
 				continue;
 			}
@@ -91,11 +91,11 @@ public class ToyManager  {
 
 		SoundController.m_pIns.PlaySoundByName("ToyGet");
 
-		Customer cusBager = LevelManager.m_pIns.GetCustomer(cusID);
+		Customer cus = LevelManager.m_pIns.GetCustomer(cusID);
 		// The customer's m_ToyMoney is overwritten with this price, while the manager's total
 		// accumulates.
-		if(cusBager != null)
-			cusBager.m_ToyMoney = m_ToyArray[nIndex].GetToyPrice();
+		if(cus != null)
+			cus.m_ToyMoney = m_ToyArray[nIndex].GetToyPrice();
 
 		return true;
 	}
