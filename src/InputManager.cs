@@ -348,8 +348,8 @@ public class InputManager : MonoBehaviour
         moveTask.m_bFreeMove = true;
         moveTask.m_EndPos = equip.m_PosServe;
         moveTask.m_EndAnim = "Stand_front";
-        bool flg = TestPath_new.GetSingleton().GetPath(RoleMove.m_pIns.m_PosID, equip.m_PosServe, ref moveTask.m_pointArray);
-        if (!flg)
+        bool hasPath = TestPath_new.GetSingleton().GetPath(RoleMove.m_pIns.m_PosID, equip.m_PosServe, ref moveTask.m_pointArray);
+        if (!hasPath)
         {
             return;
         }
@@ -426,11 +426,11 @@ public class InputManager : MonoBehaviour
 
         // The click count is saved per profile under the key profile + equipID + "Num", and only
         // when a current profile exists.
-        string curProfileTmp = string.Empty;
-        if (ProfileManager.GetSingleton().GetCurProflie(out curProfileTmp))
+        string curProfile = string.Empty;
+        if (ProfileManager.GetSingleton().GetCurProflie(out curProfile))
         {
-            PlayerPrefs.SetInt(curProfileTmp + equipID + "Num", equip.m_clickNum);
-            UIobj.SendMessage("UpdateEquipClickNumber", curProfileTmp);
+            PlayerPrefs.SetInt(curProfile + equipID + "Num", equip.m_clickNum);
+            UIobj.SendMessage("UpdateEquipClickNumber", curProfile);
         }
 
         return true;
