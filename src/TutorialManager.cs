@@ -33,7 +33,7 @@ public class TutorialManager
 			this.m_TimerStart += Time.deltaTime;
 			TutorialGameTip.m_pIns.m_BtnMenu.collider.enabled = false;
 			TutorialGameTip.m_pIns.m_BtnPause.collider.enabled = false;
-			if ((double)this.m_TimerStart > 6.0)
+			if (this.m_TimerStart > 6f)
 			{
 				// Nothing in this class leaves Arrange; ChangeState(StepOne) has to be called from
 				// outside.
@@ -264,8 +264,8 @@ public class TutorialManager
 			moveTask.m_EndAnim = "Say_hello";
 			// If no path is found the role does not move and the tip object is not hidden, but
 			// m_State is already Start, so the timer still runs.
-			bool path = TestPath_new.GetSingleton().GetPath(Common.STARTPOS, moveTask.m_EndPos, ref moveTask.m_pointArray);
-			if (!path)
+			bool hasPath = TestPath_new.GetSingleton().GetPath(Common.STARTPOS, moveTask.m_EndPos, ref moveTask.m_pointArray);
+			if (!hasPath)
 			{
 				return;
 			}
