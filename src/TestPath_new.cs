@@ -71,11 +71,10 @@ public class TestPath_new
     //获得ID位置
     public Vector2 GetPos(string posID)
     {
-        string sKey = posID;
         // The lookup is exact and case-sensitive. A null posID makes the dictionary throw
         // ArgumentNullException rather than reach the fallback.
-        if (m_Map.ContainsKey(sKey))
-            return Common.ScreenToOrtho(m_Map[sKey]);
+        if (m_Map.ContainsKey(posID))
+            return Common.ScreenToOrtho(m_Map[posID]);
         // Unknown IDs return (0, 0) as is, without passing through Common.ScreenToOrtho. A caller
         // can't tell this from a waypoint whose converted position happens to be zero.
         return new Vector2(0.0f, 0.0f);
