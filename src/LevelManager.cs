@@ -336,7 +336,7 @@ public class LevelManager : MonoBehaviour
 		m_ToyMoney += toyMoney;
 		// The ratio scales base, figure and tip together, and the result is truncated when it is
 		// added to the total.
-		float toalmoney = (float)(baseMoney + toyMoney + (heartNum-1)*baseMoney/Common.TIPRATION) * ratio;
+		float toalmoney = (baseMoney + toyMoney + (heartNum-1)*baseMoney/Common.TIPRATION) * ratio;
 		m_Money += (int)toalmoney;
 		m_UIObject.SendMessage("msg_ChangeTotalMoney", ""+m_Money);
 		
