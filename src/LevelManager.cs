@@ -397,9 +397,9 @@ public class LevelManager : MonoBehaviour
 		return m_EquipManager.GetEmptyChair(cusID);
 	}
 	
-	public Equip GetTopPayPos(string curID)
+	public Equip GetTopPayPos(string cusID)
 	{
-		return m_EquipManager.GetTopPayPos(curID);
+		return m_EquipManager.GetTopPayPos(cusID);
 	}
 	
 	public void GetPayCustomerList(List<string> list)
