@@ -37,25 +37,25 @@ public class EquipUseEffect : MonoBehaviour {
     {
         m_TimerMap = new Dictionary<string, TimerBase>();
 
-        TimerBase tmp_TimerBase;
+        TimerBase timer;
 
         // Each timer's callback undoes that disk's effect, and UseEquip enables the timer after
         // applying the effect.
-        tmp_TimerBase = new TimerBase(Disk1_ResetEffect, 20.0f, false);
+        timer = new TimerBase(Disk1_ResetEffect, 20.0f, false);
 
-        m_TimerMap.Add("Disk1", tmp_TimerBase);
+        m_TimerMap.Add("Disk1", timer);
 
-        tmp_TimerBase = new TimerBase(Disk2_ResetEffect, 14.5f, false);
+        timer = new TimerBase(Disk2_ResetEffect, 14.5f, false);
 
-        m_TimerMap.Add("Disk2", tmp_TimerBase);
+        m_TimerMap.Add("Disk2", timer);
 
-        tmp_TimerBase = new TimerBase(Disk3_ResetEffect, 15.8f, false);
+        timer = new TimerBase(Disk3_ResetEffect, 15.8f, false);
 
-        m_TimerMap.Add("Disk3", tmp_TimerBase);
+        m_TimerMap.Add("Disk3", timer);
 
-        tmp_TimerBase = new TimerBase(Disk4_ResetEffect, 16.5f, false);
+        timer = new TimerBase(Disk4_ResetEffect, 16.5f, false);
 
-        m_TimerMap.Add("Disk4", tmp_TimerBase);
+        m_TimerMap.Add("Disk4", timer);
     }
 
 
@@ -223,9 +223,9 @@ public class EquipUseEffect : MonoBehaviour {
         {
             StopAll();
 
-            GameObject gameRoot = GameObject.FindWithTag("MusicController");
+            GameObject musicObj = GameObject.FindWithTag("MusicController");
 
-            gameRoot.SendMessage("PlayMusicByIndex", index);
+            musicObj.SendMessage("PlayMusicByIndex", index);
 
             GameObject gameEffect = GameObject.FindWithTag("GramophoneEffect");
 
@@ -236,9 +236,9 @@ public class EquipUseEffect : MonoBehaviour {
         }
         else
         {
-            GameObject gameRoot = GameObject.FindWithTag("MusicController");
+            GameObject musicObj = GameObject.FindWithTag("MusicController");
 
-            gameRoot.SendMessage("PlayOriginalMusic");
+            musicObj.SendMessage("PlayOriginalMusic");
 
             GameObject gameEffect = GameObject.FindWithTag("GramophoneEffect");
 

@@ -7,11 +7,11 @@ public class HeartAnim : MonoBehaviour
 	/// </summary>
 	public void HeartAnimFinish()
 	{
-		MeshRenderer coffee = (MeshRenderer) gameObject.GetComponent(typeof(MeshRenderer));
-		if( null == coffee)
+		MeshRenderer render = (MeshRenderer) gameObject.GetComponent(typeof(MeshRenderer));
+		if( null == render)
 		{
 			return ;
 		}
-		coffee.enabled = false;
+		render.enabled = false;
 	}
 }

@@ -5,10 +5,10 @@ public class ShopScene : MonoBehaviour {
 	public GameObject[] m_StaticObjArray;
 	void Start () {
 		int selectIndex = 0;
-		int levelType = GameRunningData.m_pIns.m_CurrentSelectLevel;
-		selectIndex = Common.GetLevelIndex(levelType);
+		int levelID = GameRunningData.m_pIns.m_CurrentSelectLevel;
+		selectIndex = Common.GetLevelIndex(levelID);
 		// With no level selected, the objects keep the materials they already have.
-		if(Common.LEVELNONE == levelType){
+		if(Common.LEVELNONE == levelID){
 			return;
 		}
 		for(int i = 0 ; i < m_StaticObjArray.Length ; ++i){

@@ -50,14 +50,14 @@ public class WorldMapBehavior : MonoBehaviour
 			
 			// 向量归一化
 			Dir = Dir.normalized;
-			float HadRun = Vector3.Distance(EndPoint, MainRole.transform.position);
+			float DisToEnd = Vector3.Distance(EndPoint, MainRole.transform.position);
 			
 			// 获取每一帧的距离
 			float DisPerframe = Time.deltaTime * MOVE_SPEED;
 			
 			// The role snaps to the target within one frame's step plus CHECK_RANGE; e.g. at 2
 			// units/s and 0.016 s that is 0.232.
-			if( HadRun >= CHECK_RANGE + DisPerframe)
+			if( DisToEnd >= CHECK_RANGE + DisPerframe)
 			{
 				MainRole.transform.position += (Dir * DisPerframe );
 			}
