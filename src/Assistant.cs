@@ -465,13 +465,13 @@ public class Assistant : MonoBehaviour
             return;
         }
 
-        CustomerInfo ctuInfo = m_Customer.m_CusInfo;
+        CustomerInfo cusInfo = m_Customer.m_CusInfo;
 
 
         // Hair and body indices run 0-4 for women and 5-9 for men. Random.Range with ints excludes
         // the upper bound.
         int checkOffset = 0;
-        if (ctuInfo.m_Sex == SexType.Male)
+        if (cusInfo.m_Sex == SexType.Male)
         {
             checkOffset = 5;
 

@@ -32,11 +32,11 @@ public class RectCollider
     /// </summary>
     public void UpdatePos(Vector2 pos)
     {
-        float width = (RightBottom.x - LeftTop.x) * 0.5f;
+        float halfWidth = (RightBottom.x - LeftTop.x) * 0.5f;
         float height = (LeftTop.y - RightBottom.y);
 
-        LeftTop = new Vector2(pos.x - width, pos.y + height);
-        RightBottom = new Vector2(pos.x + width, pos.y);
+        LeftTop = new Vector2(pos.x - halfWidth, pos.y + height);
+        RightBottom = new Vector2(pos.x + halfWidth, pos.y);
     }
 
     public void Init(string ID, Vector2 pos, Vector2 size)
@@ -48,9 +48,9 @@ public class RectCollider
 
     public float PointDis(Vector2 pos)
     {
-        Vector2 tmp = LeftTop + RightBottom;
-        tmp *= 0.5f;
-        return Vector2.Distance(pos, tmp);
+        Vector2 center = LeftTop + RightBottom;
+        center *= 0.5f;
+        return Vector2.Distance(pos, center);
     }
 
     /// <summary>

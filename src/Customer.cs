@@ -441,17 +441,17 @@ public class Customer : MonoBehaviour
 
     // The collider and the figure must follow every position change. Moving the transform without
     // SetPos leaves both of them stale.
-    ColliderManager.m_pIns.UpdateCustomer(m_ID,new Vector2(pos.x,pos.y));
+    ColliderManager.m_pIns.UpdateCustomer(m_ID,pos);
     m_FigureManager.UpdatePosition(gameObject.transform.position);
   }
 
   public void SetDepthAndScale(float depth, float scale)
   {
-    Vector3 localpos = gameObject.transform.position;
+    Vector3 pos = gameObject.transform.position;
     // Adds to the current z rather than setting it, so repeated calls accumulate. Call it once,
     // after SetPos.
-    localpos.z += depth;
-    gameObject.transform.position = localpos;
+    pos.z += depth;
+    gameObject.transform.position = pos;
 
     m_FigureManager.UpdatePosition(gameObject.transform.position);
     m_FigureManager.SetScale(new Vector3(scale,scale,1.0f));

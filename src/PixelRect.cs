@@ -7,23 +7,23 @@ public class PixelRect
 	public int width;
 	public int height;
 
-	public PixelRect(int i1, int i2, int i3, int i4)
+	public PixelRect(int x, int y, int width, int height)
 	{
-		x = i1;
-		y = i2;
-		width = i3;
-		height = i4;
+		this.x = x;
+		this.y = y;
+		this.width = width;
+		this.height = height;
 	}
 
 	/// <summary>
 	/// Casting truncates toward zero, so 12.9 becomes 12.
 	/// </summary>
-	public PixelRect(float i1, float i2, float i3, float i4)
+	public PixelRect(float x, float y, float width, float height)
 	{
-		x = (int)i1;
-		y = (int)i2;
-		width = (int)i3;
-		height = (int)i4;
+		this.x = (int)x;
+		this.y = (int)y;
+		this.width = (int)width;
+		this.height = (int)height;
 	}
 
 	static public PixelRect Vector4ToPicRect(Vector4 uvInfo)
@@ -37,7 +37,7 @@ public class PixelRect
 
 		// Flips y to rows counted from the bottom, scaled for half-size textures. Example: size
 		// 1024, y 100, h 50 at full size gives 874.
-		float tmpY = (Common.TextureSize_FULL - uvInfo.y - uvInfo.w) * scale;
-		return new PixelRect(uvInfo.x * scale,tmpY, uvInfo.z * scale, uvInfo.w * scale);
+		float flippedY = (Common.TextureSize_FULL - uvInfo.y - uvInfo.w) * scale;
+		return new PixelRect(uvInfo.x * scale,flippedY, uvInfo.z * scale, uvInfo.w * scale);
 	}
 }
