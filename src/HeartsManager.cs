@@ -111,9 +111,7 @@ public class HeartsManager
             uvOffset = m_Blue_UVOffset[m_Hearts];
         }
 
-        Vector2 cood = m_UVCood;
-
-        m_Sprite.SendMessage("Sprite_RebuildUV", new Vector4(uvOffset.x, uvOffset.y, cood.x, cood.y));
+        m_Sprite.SendMessage("Sprite_RebuildUV", new Vector4(uvOffset.x, uvOffset.y, m_UVCood.x, m_UVCood.y));
     }
 
     public void SetEnable(bool able)

@@ -115,8 +115,6 @@ public class Task_Common : Task {
 			return Vector2.zero;
 		}
 
-		Vector2 pos = equip.GetEquipUsePos();
-		
-		return pos;
+		return equip.GetEquipUsePos();
 	}
 }
