@@ -220,19 +220,19 @@ public class CustomerManage  {
     m_timer = 0.0f;
 
     //search the buy customer
-    Equip waitChair = LevelManager.m_pIns.GetEquip("ToyCabinet");
-    if (null == waitChair) {
+    Equip toyCabinet = LevelManager.m_pIns.GetEquip("ToyCabinet");
+    if (null == toyCabinet) {
       return;
     }
 
-    foreach (KeyValuePair<string,Customer> temp in m_CustomerMap) {
+    foreach (KeyValuePair<string,Customer> pair in m_CustomerMap) {
 
-      if(InputManager.m_pIns.BIsDragingCus(temp.Value.m_ID))
+      if(InputManager.m_pIns.BIsDragingCus(pair.Value.m_ID))
       {
         continue;
       }
 
-      if (!temp.Value.BCanBuyToy()) {
+      if (!pair.Value.BCanBuyToy()) {
         continue;
       }
  
@@ -241,7 +241,7 @@ public class CustomerManage  {
       if (0 != Random.Range(0, 2)) {
         return;
       }
-      temp.Value.StartBuyToyService();
+      pair.Value.StartBuyToyService();
       return;
     }
   }
@@ -257,9 +257,9 @@ public class CustomerManage  {
 
   public bool BAllCustomerFinish()
   {
-    foreach (KeyValuePair<string,Customer> temp in m_CustomerMap)
+    foreach (KeyValuePair<string,Customer> pair in m_CustomerMap)
     {
-      if (!temp.Value.m_bFinish) {
+      if (!pair.Value.m_bFinish) {
         return false;
       }
     }
@@ -279,23 +279,23 @@ public class CustomerManage  {
 
   public Customer GetAssistServeCustomer(ServiceType type)
   {
-    foreach (KeyValuePair<string,Customer> temp in m_CustomerMap)
+    foreach (KeyValuePair<string,Customer> pair in m_CustomerMap)
     {
       // Returns the first customer in map order that hasn't responded yet, is on this service and
       // can be served.
-      if (temp.Value.BeRespond()) {
+      if (pair.Value.BeRespond()) {
         continue;
       }
 
-      if (temp.Value.GetServiceType() != type) {
+      if (pair.Value.GetServiceType() != type) {
         continue;
       }
 
-      if (!temp.Value.BCanServe()) {
+      if (!pair.Value.BCanServe()) {
         continue;
       }
 
-      return temp.Value;
+      return pair.Value;
     }
 
     return null;
@@ -307,9 +307,9 @@ public class CustomerManage  {
     GameObject parentNode = GameObject.Find("CustomerAttachDisplay");
 
     int totalNum =0;
-    foreach (KeyValuePair<string, Customer> temp in m_CustomerMap)
+    foreach (KeyValuePair<string, Customer> pair in m_CustomerMap)
     {
-      if (!temp.Value.m_bServiceDone) {
+      if (!pair.Value.m_bServiceDone) {
         continue;
       }
 
@@ -317,13 +317,13 @@ public class CustomerManage  {
     }
 
     int count = 0;
-    foreach (KeyValuePair<string, Customer> temp in m_CustomerMap) { 
-      if (!temp.Value.m_bServiceDone) {
+    foreach (KeyValuePair<string, Customer> pair in m_CustomerMap) { 
+      if (!pair.Value.m_bServiceDone) {
         continue;
       }
 
-      temp.Value.SetRenderEnable(true);
-      temp.Value.SetState(Customer.CustomerState.STAND);
+      pair.Value.SetRenderEnable(true);
+      pair.Value.SetState(Customer.CustomerState.STAND);
       // Eight per row. For example, count 10 is row 1, column 2, at x = 2*45-240 = -150. Customers
       // past the sixteenth keep their previous position.
       int y = count/8; 
@@ -335,15 +335,15 @@ public class CustomerManage  {
         if (totalNum > 8) {
           w = -145;
         }
-        temp.Value.SetPos(new Vector2(x*45 - 265,w ), true, true, -500); 
+        pair.Value.SetPos(new Vector2(x*45 - 265,w ), true, true, -500); 
       } else if (1 == y) {
-        temp.Value.SetPos(new Vector2(x*45 - 240,- 195 ), true,true, -500); 
+        pair.Value.SetPos(new Vector2(x*45 - 240,- 195 ), true,true, -500); 
       }
      
       if (null != panel && null != parentNode) {
-          temp.Value.SetParentNode(parentNode);
+          pair.Value.SetParentNode(parentNode);
           // Later columns and rows get a lower z, so they draw in front.
-          temp.Value.SetDepthAndScale(-y*10 - x, 0.9f);
+          pair.Value.SetDepthAndScale(-y*10 - x, 0.9f);
       }
 
       count ++;  
@@ -358,22 +358,22 @@ public class CustomerManage  {
 
   public void AllCustomerAddHeart()
   {
-    foreach (KeyValuePair<string, Customer> temp in m_CustomerMap) { 
+    foreach (KeyValuePair<string, Customer> pair in m_CustomerMap) { 
       // Customers who are leaving get no hearts, no speed change and no place in the pay list.
-      if (temp.Value.m_bStartLeave) {
+      if (pair.Value.m_bStartLeave) {
         continue;
       }
-      temp.Value.m_HeartsManager.AddHeart();
+      pair.Value.m_HeartsManager.AddHeart();
     }
   }
 
   public void AllCustomerHeartSpeedDelta(float deltaSpeed)
   {
-    foreach (KeyValuePair<string, Customer> temp in m_CustomerMap) {
-      if (temp.Value.m_bStartLeave) {
+    foreach (KeyValuePair<string, Customer> pair in m_CustomerMap) {
+      if (pair.Value.m_bStartLeave) {
         continue;
       }
-      temp.Value.m_HeartsManager.SetSpeedRatioDelta(deltaSpeed);
+      pair.Value.m_HeartsManager.SetSpeedRatioDelta(deltaSpeed);
     }
   }
 
@@ -382,16 +382,16 @@ public class CustomerManage  {
   /// </summary>
   public void GetPayCustomerList(List<string>cusList)
   {
-    foreach (KeyValuePair<string, Customer> temp in m_CustomerMap) { 
-      if (temp.Value.m_bStartLeave) {
+    foreach (KeyValuePair<string, Customer> pair in m_CustomerMap) { 
+      if (pair.Value.m_bStartLeave) {
         continue;
       }
 
-      if (temp.Value.GetServiceType() != ServiceType.Service_PayMoney) {
+      if (pair.Value.GetServiceType() != ServiceType.Service_PayMoney) {
         continue;
       }
 
-      cusList.Add(temp.Key);
+      cusList.Add(pair.Key);
     }
   }
 }
