@@ -71,8 +71,8 @@ public class Common
     /// </summary>
     public static Vector2 InputToOrtho(Vector2 inputPos)
     {
-        float swidth = (float)UnityEngine.Screen.width;
-        float sheight = (float)UnityEngine.Screen.height;
+        float swidth = UnityEngine.Screen.width;
+        float sheight = UnityEngine.Screen.height;
 
         float orthographicSize = Camera.main.orthographicSize;
         // aspect times orthographicSize is the half-width of the view, matching orthographicSize
@@ -92,10 +92,10 @@ public class Common
     {
 
         float aimWidth = (float)UnityEngine.Screen.width /
-                                (float)960;
+                                960f;
 
         float aimHeight = (float)UnityEngine.Screen.height /
-                                    (float)640;
+                                    640f;
 
         return new Vector2(aimWidth, aimHeight);
     }
