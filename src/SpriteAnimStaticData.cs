@@ -53,7 +53,7 @@ public class SpriteAnimStaticData
 		{
 			float frameTime = body.StartsWith("Walk") ? 0.1f : 0.2f;
 			common.Add(body, new SpriteAnimInfo(BODYFRAMENUM, frameTime, true, Common.NOSTRING));
-			for (int cloth = 0; cloth < 10; cloth++)
+			for (int cloth = 0; cloth < ClothStaticData.CLOTHNUM; cloth++)
 			{
 				common.Add(body + cloth, new SpriteAnimInfo(BODYFRAMENUM, frameTime, true, Common.NOSTRING));
 			}
