@@ -14,12 +14,12 @@ public class CoffeeMachine : MonoBehaviour
 		
 		// If the renderer or the control is missing, the rest is skipped, including the equipment
 		// reset and the sound.
-		DragEquipControl patron = LevelManager.m_pIns.GetDragControl("CoffeeControl");
-		if( patron == null )
+		DragEquipControl coffeeControl = LevelManager.m_pIns.GetDragControl("CoffeeControl");
+		if( coffeeControl == null )
 		{
 			return;
 		}
-		patron.ResetAllEquip();
+		coffeeControl.ResetAllEquip();
 		
 		SoundController.m_pIns.PlaySoundByName("DrinkReady");
 	}
