@@ -106,17 +106,17 @@ public class ChangeEye : MonoBehaviour {
 
 	private void ModifyPic(PixelRect rect, Color clr)
 	{
-		Color[] tmpPixel = m_Texture.GetPixels(rect.x,rect.y,rect.width,rect.height);
-		for(int i=0; i<tmpPixel.Length; ++i)
+		Color[] pixels = m_Texture.GetPixels(rect.x,rect.y,rect.width,rect.height);
+		for(int i=0; i<pixels.Length; ++i)
 		{
 			// Only pixels with alpha strictly between 0.69 and 0.71 are tinted. Their alpha is
 			// reset to 0.7, which keeps them inside that band for the next pick.
-			if(tmpPixel[i].a < AlphaThreholdMax && tmpPixel[i].a > AlphaThreholdMin)
+			if(pixels[i].a < AlphaThreholdMax && pixels[i].a > AlphaThreholdMin)
 			{
 				// 60% new colour and 40% original. Example: an original of 0.5 with a colour of
 				// 0.4 gives 0.4·0.6 + 0.5·0.4 = 0.44.
-				tmpPixel[i] = clr * m_NewColor + OrignalPixels[i] * m_OriColor;
-				tmpPixel[i].a = AlphaThrehold;
+				pixels[i] = clr * m_NewColor + OrignalPixels[i] * m_OriColor;
+				pixels[i].a = AlphaThrehold;
 			}
 			else
 			{
@@ -124,7 +124,7 @@ public class ChangeEye : MonoBehaviour {
 			}
 		}
 		
-		m_Texture.SetPixels(rect.x,rect.y,rect.width,rect.height, tmpPixel);
+		m_Texture.SetPixels(rect.x,rect.y,rect.width,rect.height, pixels);
 
 		// SetPixels alone is not shown until Apply uploads the texture.
 		m_Texture.Apply();
@@ -161,34 +161,34 @@ public class ChangeEye : MonoBehaviour {
 		switch(index)
 		{
 		case 1:
-			Color tmpColor1 = new Color(0f,0f,0.4f,0.5f);
+			Color eyeColor1 = new Color(0f,0f,0.4f,0.5f);
 			// Resetting first keeps successive picks from stacking on top of each other.
 			ResetPic(HeadRect,OrignalPixels);
-			ModifyPic(HeadRect,tmpColor1);
+			ModifyPic(HeadRect,eyeColor1);
 			break;
 
 		case 2:
-			Color tmpColor2 = new Color(0f,0.5f,0.1f,0.5f);
+			Color eyeColor2 = new Color(0f,0.5f,0.1f,0.5f);
 			ResetPic(HeadRect,OrignalPixels);
-			ModifyPic(HeadRect,tmpColor2);
+			ModifyPic(HeadRect,eyeColor2);
 			break;
 
 		case 3:
-			Color tmpColor3 = new Color(0f,0.3f,0.2f,0.5f);
+			Color eyeColor3 = new Color(0f,0.3f,0.2f,0.5f);
 			ResetPic(HeadRect,OrignalPixels);
-			ModifyPic(HeadRect,tmpColor3);
+			ModifyPic(HeadRect,eyeColor3);
 			break;
 
 		case 4:
-			Color tmpColor4 = new Color(0.3f,0f,0.3f,0.5f);
+			Color eyeColor4 = new Color(0.3f,0f,0.3f,0.5f);
 			ResetPic(HeadRect,OrignalPixels);
-			ModifyPic(HeadRect,tmpColor4);
+			ModifyPic(HeadRect,eyeColor4);
 			break;
 
 		case 5:
-			Color tmpColor5 = new Color(0.4f,0f,0f,0.5f);
+			Color eyeColor5 = new Color(0.4f,0f,0f,0.5f);
 			ResetPic(HeadRect,OrignalPixels);
-			ModifyPic(HeadRect,tmpColor5);
+			ModifyPic(HeadRect,eyeColor5);
 			break;
 		default:
 			Debug.Log("msg_ChooseType error: typeIndex" + index);

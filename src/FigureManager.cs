@@ -180,7 +180,7 @@ public class FigureManager
             return;
         }
 
-        Vector4 vTemp = Vector4.zero;
+        Vector4 uvRect = Vector4.zero;
         Vector3 vScale = Vector3.zero;
 
         if (bequip)
@@ -189,12 +189,12 @@ public class FigureManager
             {
                 // Packed as offset x, y and then size x, y. The target's scale is set to the same
                 // size so the quad matches the rect.
-                vTemp = new Vector4(serviceInfo.equipUVOffset.x, serviceInfo.equipUVOffset.y, serviceInfo.equipUVCoord.x, serviceInfo.equipUVCoord.y);
+                uvRect = new Vector4(serviceInfo.equipUVOffset.x, serviceInfo.equipUVOffset.y, serviceInfo.equipUVCoord.x, serviceInfo.equipUVCoord.y);
                 vScale = new Vector3(serviceInfo.equipUVCoord.x, serviceInfo.equipUVCoord.y, 1);
             }
             else
             {
-                vTemp = new Vector4(serviceInfo.madEquipUVOffset.x, serviceInfo.madEquipUVOffset.y, serviceInfo.madEquipUVCoord.x, serviceInfo.madEquipUVCoord.y);
+                uvRect = new Vector4(serviceInfo.madEquipUVOffset.x, serviceInfo.madEquipUVOffset.y, serviceInfo.madEquipUVCoord.x, serviceInfo.madEquipUVCoord.y);
                 vScale = new Vector3(serviceInfo.madEquipUVCoord.x, serviceInfo.madEquipUVCoord.y, 1);
             }
         }
@@ -203,14 +203,14 @@ public class FigureManager
         {
             if (CustomerMood.NORMAL == cus.m_MoodState)
             {
-                vTemp = new Vector4(serviceInfo.uvOffset.x, serviceInfo.uvOffset.y, serviceInfo.uvCoord.x, serviceInfo.uvCoord.y);
+                uvRect = new Vector4(serviceInfo.uvOffset.x, serviceInfo.uvOffset.y, serviceInfo.uvCoord.x, serviceInfo.uvCoord.y);
 
 
                 vScale = new Vector3(serviceInfo.uvCoord.x, serviceInfo.uvCoord.y, 1);
             }
             else
             {
-                vTemp = new Vector4(serviceInfo.madUVOffset.x, serviceInfo.madUVOffset.y, serviceInfo.madUVCoord.x, serviceInfo.madUVCoord.y);
+                uvRect = new Vector4(serviceInfo.madUVOffset.x, serviceInfo.madUVOffset.y, serviceInfo.madUVCoord.x, serviceInfo.madUVCoord.y);
                 vScale = new Vector3(serviceInfo.madUVCoord.x, serviceInfo.madUVCoord.y, 1);
             }
         }
@@ -218,7 +218,7 @@ public class FigureManager
 
         m_Target.transform.localScale = vScale;
 
-        m_Target.SendMessage("Sprite_RebuildUV", vTemp);
+        m_Target.SendMessage("Sprite_RebuildUV", uvRect);
     }
 
     /// <summary>
@@ -227,9 +227,9 @@ public class FigureManager
     /// </summary>
     public void UpdatePosition(Vector3 pos)
     {
-        int tempX = (int)pos.x;
-        int tempY = (int)pos.y;
-        Vector3 rootPos = new Vector3(tempX, tempY, pos.z);
+        int rootX = (int)pos.x;
+        int rootY = (int)pos.y;
+        Vector3 rootPos = new Vector3(rootX, rootY, pos.z);
 
         m_Root.transform.position = rootPos;
 
