@@ -90,12 +90,12 @@ public class AssistantManager
     public void CreateAssistant(AssistantInfo info, int assistLevel)
     {
          
-        GameObject obj = (GameObject)Object.Instantiate(Prefabs.m_pIns.m_Assistant, Vector3.zero , Quaternion.identity);
+        GameObject assistObj = (GameObject)Object.Instantiate(Prefabs.m_pIns.m_Assistant, Vector3.zero , Quaternion.identity);
 
-        Assistant assist = obj.GetComponent(typeof(Assistant)) as Assistant;
+        Assistant assist = assistObj.GetComponent(typeof(Assistant)) as Assistant;
         if (null == assist)
         {
-            Object.Destroy(obj);
+            Object.Destroy(assistObj);
             return;
         }
 

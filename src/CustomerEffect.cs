@@ -30,18 +30,18 @@ public class CustomerEffect  {
 
   public void PlayEffectAnim(string animName)
   {
-    GameObject obj = null;
+    GameObject effectObj = null;
     if ("Heart_add" == animName)
     {
-      obj = m_HeartAnim;
+      effectObj = m_HeartAnim;
     }
     else if ("Heart_sub" == animName)
     {
-      obj = m_HeartAnim;
+      effectObj = m_HeartAnim;
     }
     else if ("Toy_bag" == animName)
     {
-      obj = m_ToyBag;
+      effectObj = m_ToyBag;
       // The toy bag is shown only by enabling its renderer. A null name skips SendMessage.
       animName = null;
     }
@@ -50,17 +50,17 @@ public class CustomerEffect  {
       return;
     }
 
-    if (null == obj)
+    if (null == effectObj)
     {
       return;
     }
 
-    MeshRenderer render = (MeshRenderer)obj.GetComponent(typeof(MeshRenderer));
+    MeshRenderer render = (MeshRenderer)effectObj.GetComponent(typeof(MeshRenderer));
     if (null == render) return;
 
     render.enabled = true;
     if(animName != null) {
-      obj.SendMessage("Sprite_PlayAnim",animName);
+      effectObj.SendMessage("Sprite_PlayAnim",animName);
     }
     
   }
