@@ -142,17 +142,17 @@ public class Equip
             return null;
         }
 
-        GameObject m_spriteShine = (GameObject)GameObject.Instantiate(Prefabs.m_pIns.m_EquipShineStar, Vector3.zero, Quaternion.identity);
+        GameObject spriteShine = (GameObject)GameObject.Instantiate(Prefabs.m_pIns.m_EquipShineStar, Vector3.zero, Quaternion.identity);
 
 
-        m_spriteShine.transform.parent = m_SpriteArray[0].transform;
+        spriteShine.transform.parent = m_SpriteArray[0].transform;
 
         // Sits 0.7 above the parent sprite, nudged toward negative z so it is ordered ahead of it.
-        m_spriteShine.transform.localPosition = new Vector3(0, 0.7f, -Common.DepthEpsilon);
+        spriteShine.transform.localPosition = new Vector3(0, 0.7f, -Common.DepthEpsilon);
 
-        m_spriteShine.SendMessage("Sprite_PlayAnim", "ShineStar");
+        spriteShine.SendMessage("Sprite_PlayAnim", "ShineStar");
 
-        return m_spriteShine;
+        return spriteShine;
     }
 
 
@@ -237,10 +237,10 @@ public class Equip
             return;
         }
 
-        Renderer tempRenderer = (Renderer)m_SpriteArray[0].GetComponent(typeof(Renderer));
+        Renderer spriteRenderer = (Renderer)m_SpriteArray[0].GetComponent(typeof(Renderer));
 
-        if (null != tempRenderer)
-            tempRenderer.renderer.enabled = able;
+        if (null != spriteRenderer)
+            spriteRenderer.renderer.enabled = able;
 
 
         if (null != m_ShineStar)
