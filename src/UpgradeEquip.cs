@@ -130,9 +130,9 @@ public class UpgradeEquip : MonoBehaviour {
 				continue;
 			}
 			int savedLevel = PlayerPrefs.GetInt(curProfile+assist.Key,Common.ProfileINIT);
-			bool bNotHave = true;
+			bool bHave = true;
 			if(Common.ProfileINIT == savedLevel){
-				bNotHave = false;
+				bHave = false;
 			}
 			CreateAssistant(assist.Key,savedLevel,assist.Value);
 		}
@@ -459,8 +459,8 @@ public class UpgradeEquip : MonoBehaviour {
 		GameObject tmp = Instantiate(m_PrefabEquip, Vector3.zero, Quaternion.identity) as GameObject;
 		tmp.transform.position = new Vector3(toPos.x,toPos.y,toPos.y*0.5f);
 		tmp.transform.localScale = toSize;
-		Vector4 size = new Vector4(rdInfo.m_uvOffset.x,rdInfo.m_uvOffset.y,rdInfo.m_Size.x,rdInfo.m_Size.y);
-		tmp.SendMessage("Sprite_RebuildUV",size);
+		Vector4 uvRect = new Vector4(rdInfo.m_uvOffset.x,rdInfo.m_uvOffset.y,rdInfo.m_Size.x,rdInfo.m_Size.y);
+		tmp.SendMessage("Sprite_RebuildUV",uvRect);
 		m_EquipMap.Add(Name,tmp);
 		// Unlike assistants, equipment keeps a collider at max level; EnableBuyEquipUI ignores
 		// clicks on it there.
