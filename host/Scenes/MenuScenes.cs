@@ -53,8 +53,8 @@ static partial class Scenes
 
 		GameObject profile = Panel("ProfilePanel", panels);
 		GameObject slots = Obj("SaveProfileSlots", profile);
-		ui.SaveProfileBtnArray = new UIRadioBtn[3];
-		for (int i = 0; i < 3; i++) ui.SaveProfileBtnArray[i] = Control<UIRadioBtn>(slots, ui, "Invoke_SelectProfileSlot" + (i + 1));
+		ui.SaveProfileBtnArray = new UIRadioBtn[Common.ProfileNUM];
+		for (int i = 0; i < Common.ProfileNUM; i++) ui.SaveProfileBtnArray[i] = Control<UIRadioBtn>(slots, ui, "Invoke_SelectProfileSlot" + (i + 1));
 		ui.SaveProfileSlotText1 = Text("SaveProfileSlotText1", profile);
 		ui.SaveProfileSlotText2 = Text("SaveProfileSlotText2", profile);
 		ui.SaveProfileSlotText3 = Text("SaveProfileSlotText3", profile);
