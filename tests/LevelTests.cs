@@ -1,5 +1,5 @@
 // A salon day in Scene_NewYork_1024, driven as a user drives the host,
-// then the rules those jobs rest on.
+// then the rules it rests on.
 using System.Linq;
 using UnityEngine;
 using Xunit;
