@@ -174,13 +174,13 @@ public class InputManager : MonoBehaviour
                 if (Input.GetMouseButtonDown(0))
                 {
                     // get the customer pick up
-                    string cusID = BeginDragCustomer();
+                    string dragID = BeginDragCustomer();
 
-                    if (null != cusID)
+                    if (null != dragID)
                     {
                         m_DragObjType = DragObjType.Type_Customer;
 
-                        Customer cus = LevelManager.m_pIns.GetCustomer(cusID);
+                        Customer cus = LevelManager.m_pIns.GetCustomer(dragID);
                         if (null != cus)
                         {
                             cus.CusPlaySound("Drag");
@@ -190,8 +190,8 @@ public class InputManager : MonoBehaviour
                     }
                     else
                     {
-                        cusID = BeginDragEquip();
-                        if (null == cusID)
+                        dragID = BeginDragEquip();
+                        if (null == dragID)
                         {
                             return;
                         }
@@ -202,7 +202,7 @@ public class InputManager : MonoBehaviour
 
                     // The ID is stored only after a pick succeeds, so a non-null DragObjID always
                     // means a drag is in progress.
-                    DragObjID = cusID;
+                    DragObjID = dragID;
                     m_opState = OperateState.Op_Drag;
                 }
             }
