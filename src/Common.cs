@@ -410,7 +410,7 @@ public class Common
 
     public static float[] MAINROLE_MOVE_SPEED =
     {
-        00f, 0.5f, 1f
+        0f, 0.5f, 1f
     };
 
     /// <summary>

@@ -97,8 +97,8 @@ public class ShoppingUIController : MonoBehaviour {
 	{
 		for(int i = 0; i < m_ClickNumberArray.Length; i++)
 		{
-			SpriteText num = m_ClickNumberArray[i].GetComponent<SpriteText>();
-			num.Text = PlayerPrefs.GetInt(curProfile + "Disk" + (i + 1) + "Num", 0).ToString();
+			SpriteText numText = m_ClickNumberArray[i].GetComponent<SpriteText>();
+			numText.Text = PlayerPrefs.GetInt(curProfile + "Disk" + (i + 1) + "Num", 0).ToString();
 		}
 	}
 
